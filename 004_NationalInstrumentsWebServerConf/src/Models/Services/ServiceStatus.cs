@@ -1,0 +1,11 @@
+namespace NationalInstruments.Web.ServerConfiguration.Models.Services
+{
+    public enum ServiceStatus
+    {
+        Disabled,
+        Stopped,
+        Starting,
+        Running,
+        Stopping
+    }
+}

@@ -1,0 +1,10 @@
+namespace NationalInstruments.Web.ServerConfiguration.SharedModels
+{
+    public enum ConfigurationSummaryRemoteStatus
+    {
+        Disabled,
+        Remote,
+        Insecure,
+        Public
+    }
+}
