@@ -1,0 +1,33 @@
+using System.Linq;
+using System.Reflection;
+using NationalInstruments.Web.ServerConfiguration.Properties;
+using NationalInstruments.Web.ServerConfiguration.Utility;
+using Xunit;
+
+namespace Security.Tests.ServerConfiguration
+{
+    public class ResourcesTests
+    {
+        [Fact]
+        public void EveryText_IsThere_WithOnePlaceholderPerSuffix()
+        {
+            var properties = typeof(Resources).GetProperties(BindingFlags.Static | BindingFlags.NonPublic)
+                .Where(p => p.PropertyType == typeof(string)).ToArray();
+            Assert.Equal(241, properties.Length);
+            foreach (var property in properties)
+            {
+                var text = (string)property.GetValue(null);
+                Assert.False(string.IsNullOrWhiteSpace(text), property.Name);
+                var args = property.Name.Split('_').Skip(1).Select((_, i) => (object)("<arg" + i + ">")).ToArray();
+                var formatted = string.Format(text, args);
+                Assert.All(args, a => Assert.Contains((string)a, formatted));
+            }
+        }
+
+        [Fact]
+        public void OidcConfigurationInfo_HoldsOneLink()
+        {
+            Assert.Single(new LinkString(Resources.OidcConfigurationInfo).Links);
+        }
+    }
+}
