@@ -1,6 +1,7 @@
 using NationalInstruments.Web.ServerConfiguration.Utility;
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 
@@ -38,6 +39,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                     RedirectStandardOutput = useStdout,
                     CreateNoWindow = true,
                     UseShellExecute = false,
+                    // The commands' "-provider-path ./providers" and relative paths resolve in the
+                    // executable's folder.
+                    WorkingDirectory = Path.GetDirectoryName(_executablePath),
                 };
                 proc.StartInfo.EnvironmentVariables.Remove(OpenSslVariableName);
                 // OPENSSL_CONF is always replaced. Without a config path it points at "nul", so no

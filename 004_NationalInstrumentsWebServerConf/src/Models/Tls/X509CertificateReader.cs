@@ -183,7 +183,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 var x509chain = validateSelfSigned ? new X509CertificateChain(chain) : null;
 
                 CertificateParameters parameters = null;
-                CERTENROLLLib.CObjectId obj = (CERTENROLLLib.CObjectId)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("884E2000-217D-11DA-B2A4-000E7BBB2B09")));
+                CERTENROLLLib.CObjectId obj = new CObjectId();
                 obj.InitializeFromName(CERTENROLL_OBJECTID.XCN_OID_SUBJECT_ALT_NAME2);
                 // Looked up by the OID string. Without a subject alternative name extension,
                 // parameters stays null.
@@ -225,7 +225,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
             try
             {
                 var parameters = new CertificateParameters();
-                var request = (CX509CertificateRequestPkcs10)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("884E2042-217D-11DA-B2A4-000E7BBB2B09")));
+                var request = new CX509CertificateRequestPkcs10();
                 var certStr = File.ReadAllText(path);
                 // Expects base64 text wrapped in the request BEGIN/END header lines.
                 request.InitializeDecode(certStr, EncodingType.XCN_CRYPT_STRING_BASE64REQUESTHEADER);
@@ -235,7 +235,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 int sanIndex = -1;
                 try
                 {
-                    var obj = (CERTENROLLLib.CObjectId)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("884E2000-217D-11DA-B2A4-000E7BBB2B09")));
+                    var obj = new CObjectId();
                     obj.InitializeFromName(CERTENROLL_OBJECTID.XCN_OID_SUBJECT_ALT_NAME2);
                     // Throws CRYPT_E_NOT_FOUND when the request has no subject alternative name
                     // extension, leaving sanIndex at -1. Any other COM error goes to the outer
@@ -332,7 +332,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
         private static void DecodeSubjectAltNames(string extData, EncodingType encoding, IList<SubjectAltName> subjectAltNames)
         {
             var ipAddresses = new HashSet<string>();
-            CX509ExtensionAlternativeNames alternatives = (CX509ExtensionAlternativeNames)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("884E2015-217D-11DA-B2A4-000E7BBB2B09")));
+            CX509ExtensionAlternativeNames alternatives = new CX509ExtensionAlternativeNames();
             alternatives.InitializeDecode(encoding, extData);
             foreach (IAlternativeName alternativeName in alternatives.AlternativeNames)
             {
