@@ -124,7 +124,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
                     startupPrivs = Directory.GetFiles(privPath, "*.xml")
                         .Select(p => new ConfFile(p, false, IsReadOnly));
                 var store = new HtPrivStore(privName, new ConfFile(htPriv, hasHtPriv, IsReadOnly),
-                    new ConfFile(privFile, false, IsReadOnly), startupPrivs);
+                    new ConfFile(privFile, false, IsReadOnly), startupPrivs,
+                    new ConfFile(Path.Combine(_paths.AppSettingsStoreDir, privName + ".conf"), true, IsReadOnly));
                 errors = errors.Concat(store.Load());
                 _privStores.Add(store);
             }
