@@ -1,5 +1,5 @@
 using AsyncCommand;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Models.Authn;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;

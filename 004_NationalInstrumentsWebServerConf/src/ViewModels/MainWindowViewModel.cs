@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Models.Services;
 using NationalInstruments.Web.ServerConfiguration.Properties;
@@ -283,7 +283,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
                     // changed.
                     if (!_model.IsReadOnly)
                     {
-                        _notifier.OnModelChanged(StoreTypes.Settings, requiresServerRestart: false);
+                        _notifier.OnModelChanged(StoreTypes.Settings, serverRestartRequired: false);
                     }
                 }
             }
@@ -559,9 +559,11 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
                     CommitIssueText = Resources.IssueMustSetLdapUrl;
                     break;
                 case CommitIssue.MustProvideUserMapping:
+                case CommitIssue.MustProvideLdapUserMapping:
                     CommitIssueText = Resources.IssueMustProvideUserMapping;
                     break;
                 case CommitIssue.MustProvideGroupMapping:
+                case CommitIssue.MustProvideLdapGroupMapping:
                     CommitIssueText = Resources.IssueMustProvideGroupMapping;
                     break;
                 case CommitIssue.InvalidLdapAttributeName:

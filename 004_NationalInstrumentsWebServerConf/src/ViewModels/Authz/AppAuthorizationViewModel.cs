@@ -1,8 +1,7 @@
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Utility;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Notifications;
-using Prism.Events;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

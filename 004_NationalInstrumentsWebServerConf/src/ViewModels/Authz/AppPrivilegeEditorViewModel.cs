@@ -1,5 +1,4 @@
-using GalaSoft.MvvmLight.Command;
-using NationalInstruments.Web.ServerConfiguration.Assets;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight.Messaging;
-using NationalInstruments.Web.ServerConfiguration.Assets;
 using System;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings;
 

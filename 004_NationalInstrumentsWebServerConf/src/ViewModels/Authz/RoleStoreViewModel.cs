@@ -1,5 +1,4 @@
-using GalaSoft.MvvmLight.Command;
-using NationalInstruments.Web.ServerConfiguration.Assets;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using System;
@@ -108,7 +107,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
             if (_roleDict.ContainsKey(name)) return null;
 
             // AddRole itself does not reject a ':' in the name; only CanAddRole does.
-            var role = new Role(name, string.Empty, null, BuiltInRoleType.None, isUser: true);
+            var role = new Role(name, string.Empty, null, BuiltInRoleType.None, canHaveMappings: true);
             var vm = new RoleViewModel(role, _factory, _notifier);
             _roles.Add(vm);
             _roleDict.Add(role.Id, vm);

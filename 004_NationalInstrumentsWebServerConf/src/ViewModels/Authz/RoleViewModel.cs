@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Properties;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AsyncCommand;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Tls;
 
@@ -338,7 +338,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
             }
 
             // The wizard closes with a true result only when the commit reports success.
-            if (await Configuration.CommitAsync(closeWhenDone: true))
+            if (await Configuration.CommitAsync(allowServerRestart: true))
             {
                 Result = SetupResult.Completed;
                 DialogResult = true;

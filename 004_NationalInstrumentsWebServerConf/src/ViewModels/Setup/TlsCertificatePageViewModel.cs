@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Tls;
 using static NationalInstruments.Web.ServerConfiguration.ViewModels.Tls.DetectedNameTypes;

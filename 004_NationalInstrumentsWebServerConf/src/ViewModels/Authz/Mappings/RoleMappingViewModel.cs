@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Properties;

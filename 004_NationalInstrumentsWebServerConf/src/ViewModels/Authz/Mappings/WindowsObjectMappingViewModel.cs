@@ -87,7 +87,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
                 throw new ArgumentException(message, argName);
             }
 
-            BrowseCommand = new GalaSoft.MvvmLight.Command.RelayCommand(DoBrowse);
+            BrowseCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(DoBrowse);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
 
             _authn.PropertyChanged += AuthnPropertyChanged;
 
-            BrowseCommand = new GalaSoft.MvvmLight.Command.RelayCommand(DoBrowse);
+            BrowseCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(DoBrowse);
             UpdateWarning();
         }
 

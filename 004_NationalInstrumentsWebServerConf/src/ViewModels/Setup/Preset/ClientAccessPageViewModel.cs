@@ -1,5 +1,5 @@
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 
 namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset
 {
@@ -27,7 +27,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset
         {
             base.Activating();
             // Each visit clears the earlier remote or local choice.
-            OnNavigating(NavigationDirection.None, isRemote: false, isLocal: false);
+            OnNavigating(NavigationDirection.None, enableNetworkType: false, enableDataProtection: false);
         }
 
         private void DoSelectLocal()
@@ -38,7 +38,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset
 
         private void DoSelectRemote()
         {
-            OnNavigating(isRemote: true);
+            OnNavigating(enableNetworkType: true);
         }
     }
 }

@@ -1,5 +1,5 @@
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 
 namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset
 {

@@ -92,6 +92,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset
                 case PresetType.LabNetwork:
                 case PresetType.IsolatedNetwork:
                 case PresetType.Custom:
+                default:
                     // Choosing any concrete preset or Custom hides the whole help flow.
                     _clientAccessPage.IsEnabled = false;
                     _networkTypePage.IsEnabled = false;
