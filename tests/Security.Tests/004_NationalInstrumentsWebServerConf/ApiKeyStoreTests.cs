@@ -91,6 +91,9 @@ namespace Security.Tests.ServerConfiguration
                 Assert.True(await store.DeleteApiKeyAsync("pending"));
                 Assert.False(await store.DeleteApiKeyAsync("absent"));
                 await store.CommitAsync();
+                store.AddApiKey("dropped", "bob", null, false, null);
+                Assert.Empty(store.Load());
+                Assert.Null(await store.CheckApiKeyAsync("dropped"));
             }
             Assert.Empty(Column(path, "SELECT key FROM apikey"));
         }
