@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.IO;
 using System.IO.Ports;
+using System.Runtime.CompilerServices;
 
 namespace RTSSV_Main_Control
 {
@@ -47,6 +48,13 @@ namespace RTSSV_Main_Control
 
         public static void Write2Screen( string text)
         {
+            try { Write2MainWindow( text ); } catch (FileNotFoundException) { }
+        }
+
+        // Kept apart so that a runtime without PresentationFramework only fails this call.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Write2MainWindow( string text )
+        {
             if( System.Windows.Application.Current != null )
             {
                 // Invoke blocks until the UI thread has run the update, so this may be called from
@@ -64,6 +72,17 @@ namespace RTSSV_Main_Control
                     }
                 }));
             }
+        }
+
+        private static void InvokeOnMainWindow( Action action )
+        {
+            try { DispatcherInvoke( action ); } catch (FileNotFoundException) { }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void DispatcherInvoke( Action action )
+        {
+            Application.Current.Dispatcher.Invoke( action );
         }
 
         public static void Write2LogFile( string text )
@@ -195,7 +214,7 @@ namespace RTSSV_Main_Control
                         RTSSV_Main_Control.Globals.WriteStatus( "START Command Recived From Serial Port" );
                     }
                     // Start running experiments
-                    Application.Current.Dispatcher.Invoke((Action)(()=> {
+                    InvokeOnMainWindow((Action)(()=> {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         // The counter is reset and the next experiment is set to now, so the first
                         // run starts straight away.
@@ -219,7 +238,7 @@ namespace RTSSV_Main_Control
                 {
                     RTSSV_Main_Control.Globals.WriteStatus( "STOP Command Recived From Serial Port" );
                     // Stop running experiments
-                    Application.Current.Dispatcher.Invoke((Action)(()=> {
+                    InvokeOnMainWindow((Action)(()=> {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         if( !mw.ProgramPaused )
                             mw.StartStopProgramButton_Click( null, null );
@@ -229,7 +248,7 @@ namespace RTSSV_Main_Control
                 {
                     RTSSV_Main_Control.Globals.WriteStatus( "RESET Command Recived From Serial Port" );
                     // Reset the instrumentation
-                    Application.Current.Dispatcher.Invoke((Action)(() => {
+                    InvokeOnMainWindow((Action)(() => {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         mw.HardReset();
                     }));
