@@ -53,8 +53,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
             tasks.Add(CopyFromDefaultsAsync(_config.Paths.RoleStore, _config.Paths.RoleStore + ".defaults", !merge));
             tasks.Add(CopyFromDefaultsAsync(_config.Paths.UserStore, _config.Paths.UserStore + ".defaults", !merge));
             var d = new ServerDataContextFactory(false, _config.Paths.DataStore);
-            tasks.Add(CopyFromDefaultsAsync(_config.Paths.DataStore, _config.Paths.DataStore + ".defaults", !merge)
-                .ContinueWith(t => d.DoMigrationsAsync()));
+            // The data store is a binary file; the migration runs only after its copy succeeded.
+            tasks.Add(CopyDataStoreFromDefaultsAsync(_config.Paths.DataStore, _config.Paths.DataStore + ".defaults", !merge)
+                .ContinueWith(t => t.Status == TaskStatus.RanToCompletion ? d.DoMigrationsAsync() : t).Unwrap());
 
             return Task.WhenAll(tasks);
         }
@@ -94,6 +95,15 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
             var conf = new ConfFile(confPath, true, false);
             var defaults = new ConfFile(defaultsPath, false, false);
             return conf.CopyLinesFromAsync(defaults);
+        }
+
+        private static Task CopyDataStoreFromDefaultsAsync(string dataPath, string defaultsPath, bool overwrite)
+        {
+            return Task.Run(() =>
+            {
+                if (overwrite || !File.Exists(dataPath))
+                    File.Copy(defaultsPath, dataPath, true);
+            });
         }
 
         /// <summary>
