@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using NationalInstruments.Web.ServerConfiguration.Models;
+using NationalInstruments.Web.ServerConfiguration.Models.Authn;
 using NationalInstruments.Web.ServerConfiguration.Models.Remote;
 using NationalInstruments.Web.ServerConfiguration.Models.Tls;
 using NationalInstruments.Web.ServerConfiguration.Properties;
@@ -43,10 +44,12 @@ namespace Security.Tests.ServerConfiguration
             remote.AreRemoteConnectionsAllowed = true;
             remote.TrustedOrigins.Add(new StringBuilder("http://a.test"));
             remote.TrustedOrigins.Add(new StringBuilder("http://b.test"));
+            new SettingsBackedAuthenticationStore(settings).LdapProviderEnabled = true;
             await settings.CommitAsync();
 
             var lines = File.ReadAllLines(ServerConf(root));
             var expected = TestConfigurationFolder.ServerDefines.ToArray();
+            expected[2] = "Define AUTHN_LDAP_ENABLED";
             expected[14] = "Define TLS_ENABLED";
             expected[19] = "Define HTTP_PORT 9090";
             expected[24] = "Define LISTEN_ADDRESS *";
