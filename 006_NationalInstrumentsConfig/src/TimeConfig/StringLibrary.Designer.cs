@@ -311,7 +311,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-09:00) Alaska.
+        ///   Looks up a localized string similar to (GMT-09:30) MART.
         /// </summary>
         public static string TimeZone04 {
             get {
@@ -320,7 +320,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-08:00) Pacific Time, Tijuana.
+        ///   Looks up a localized string similar to (GMT-09:00) Alaska.
         /// </summary>
         public static string TimeZone05 {
             get {
@@ -329,7 +329,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-07:00) Arizona, Mountain Standard Time, Mountain Daylight Time.
+        ///   Looks up a localized string similar to (GMT-08:00) Pacific Time, Tijuana.
         /// </summary>
         public static string TimeZone06 {
             get {
@@ -347,7 +347,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-07:00) Central Standard Time, Central Dayight, Saskatchewan.
+        ///   Looks up a localized string similar to (GMT-06:00) Central America, Guatemala, Managua, Costa Rica, San Salvador, Tegulcigalpa.
         /// </summary>
         public static string TimeZone08 {
             get {
@@ -356,7 +356,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-06:00) Central America, Guatemala, Managua, Costa Rica, San Salvador, Tegulcigalpa.
+        ///   Looks up a localized string similar to (GMT-05:00) Eastern Standard Time, Eastern Daylight Time, Indiana.
         /// </summary>
         public static string TimeZone09 {
             get {
@@ -365,7 +365,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-06:00) Mexico City, Monterrey.
+        ///   Looks up a localized string similar to (GMT-04:00) Atlantic Standard Time, Atlantic Daylight Time.
         /// </summary>
         public static string TimeZone10 {
             get {
@@ -374,7 +374,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-05:00) Bogota, Lima, Quito.
+        ///   Looks up a localized string similar to (GMT-03:30) Newfoundland.
         /// </summary>
         public static string TimeZone11 {
             get {
@@ -383,7 +383,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-05:00) Eastern Standard Time, Eastern Daylight Time, Indiana.
+        ///   Looks up a localized string similar to (GMT-03:00) Greenland.
         /// </summary>
         public static string TimeZone12 {
             get {
@@ -392,7 +392,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-04:30) Caracas.
+        ///   Looks up a localized string similar to (GMT-02:00) FALKST.
         /// </summary>
         public static string TimeZone13 {
             get {
@@ -401,7 +401,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-04:00) Atlantic Standard Time, Atlantic Daylight Time.
+        ///   Looks up a localized string similar to (GMT-01:00) Azores.
         /// </summary>
         public static string TimeZone14 {
             get {
@@ -410,7 +410,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-04:00) La Paz.
+        ///   Looks up a localized string similar to (GMT) CUT.
         /// </summary>
         public static string TimeZone15 {
             get {
@@ -419,7 +419,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-03:30) Newfoundland.
+        ///   Looks up a localized string similar to (GMT) Reykjavik, Dublin Edinburgh, Lisbon, London.
         /// </summary>
         public static string TimeZone16 {
             get {
@@ -428,7 +428,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-03:00) Greenland.
+        ///   Looks up a localized string similar to (GMT+01:00) Brussels, Copenhagen, Madrid, Paris, Vilnius.
         /// </summary>
         public static string TimeZone17 {
             get {
@@ -437,7 +437,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-03:00) Brasilia.
+        ///   Looks up a localized string similar to (GMT+02:00) WET.
         /// </summary>
         public static string TimeZone18 {
             get {
@@ -446,7 +446,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-03:00) Buenos Aires.
+        ///   Looks up a localized string similar to (GMT+02:00) Harare, Pretoria.
         /// </summary>
         public static string TimeZone19 {
             get {
@@ -455,7 +455,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-03:00) Georgetown.
+        ///   Looks up a localized string similar to (GMT+03:00) Kuwait, Riyadh.
         /// </summary>
         public static string TimeZone20 {
             get {
@@ -464,7 +464,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-02:00) Mid-Atlantic.
+        ///   Looks up a localized string similar to (GMT+03:00) MEST.
         /// </summary>
         public static string TimeZone21 {
             get {
@@ -473,7 +473,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-01:00) Azores.
+        ///   Looks up a localized string similar to (GMT+03:30) Tehran.
         /// </summary>
         public static string TimeZone22 {
             get {
@@ -482,7 +482,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT-01:00) Cape Verde.
+        ///   Looks up a localized string similar to (GMT+04:00) WST.
         /// </summary>
         public static string TimeZone23 {
             get {
@@ -491,7 +491,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT) Casablanca, Monrovia.
+        ///   Looks up a localized string similar to (GMT+04:30) Kabul.
         /// </summary>
         public static string TimeZone24 {
             get {
@@ -500,7 +500,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT) Reykjavik, Dublin Edinburgh, Lisbon, London.
+        ///   Looks up a localized string similar to (GMT+05:00) Islamabad, Karachi, Ekaterinburg, Tashkent.
         /// </summary>
         public static string TimeZone25 {
             get {
@@ -509,7 +509,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+01:00) Belgrade, Bratislava, Budapest, Ljubljana, Prague.
+        ///   Looks up a localized string similar to (GMT+05:30) IST.
         /// </summary>
         public static string TimeZone26 {
             get {
@@ -518,7 +518,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+01:00) Sarajevo, Skopje, Sofija, Vilnius, Warsaw, Zagreb.
+        ///   Looks up a localized string similar to (GMT+05:45) NPT.
         /// </summary>
         public static string TimeZone27 {
             get {
@@ -527,7 +527,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+01:00) Brussels, Copenhagen, Madrid, Paris, Vilnius.
+        ///   Looks up a localized string similar to (GMT+06:00) TASHST.
         /// </summary>
         public static string TimeZone28 {
             get {
@@ -536,7 +536,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+01:00) Amsterdam, Berlin, Rome, Stockholm, Vienna.
+        ///   Looks up a localized string similar to (GMT+06:30) MMT.
         /// </summary>
         public static string TimeZone29 {
             get {
@@ -545,7 +545,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Bucharest.
+        ///   Looks up a localized string similar to (GMT+07:00) THAIST.
         /// </summary>
         public static string TimeZone30 {
             get {
@@ -554,7 +554,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Cairo.
+        ///   Looks up a localized string similar to (GMT+08:00) WAUST.
         /// </summary>
         public static string TimeZone31 {
             get {
@@ -563,7 +563,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Harare, Pretoria.
+        ///   Looks up a localized string similar to (GMT+08:00) TAIST.
         /// </summary>
         public static string TimeZone32 {
             get {
@@ -572,7 +572,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Helsinki, Kyiv, Riga, Sofia, Tallinn, Vilnius.
+        ///   Looks up a localized string similar to (GMT+08:45) CWST.
         /// </summary>
         public static string TimeZone33 {
             get {
@@ -581,7 +581,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Athens, Istanbul, Minsk.
+        ///   Looks up a localized string similar to (GMT+09:00) JST.
         /// </summary>
         public static string TimeZone34 {
             get {
@@ -590,7 +590,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+02:00) Jerusalem.
+        ///   Looks up a localized string similar to (GMT+09:00) KORST.
         /// </summary>
         public static string TimeZone35 {
             get {
@@ -599,7 +599,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+03:00) Kuwait, Riyadh.
+        ///   Looks up a localized string similar to (GMT+09:30) CST.
         /// </summary>
         public static string TimeZone36 {
             get {
@@ -608,7 +608,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+03:00) Moscow, St. Petersburg, Volgograd.
+        ///   Looks up a localized string similar to (GMT+10:00) EET.
         /// </summary>
         public static string TimeZone37 {
             get {
@@ -617,7 +617,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+03:00) Nairobi.
+        ///   Looks up a localized string similar to (GMT+10:30) LHST.
         /// </summary>
         public static string TimeZone38 {
             get {
@@ -626,7 +626,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+03:30) Tehran.
+        ///   Looks up a localized string similar to (GMT+11:00) MET.
         /// </summary>
         public static string TimeZone39 {
             get {
@@ -635,7 +635,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+04:00) Abu Dhabi, Muscat.
+        ///   Looks up a localized string similar to (GMT+11:30) NFT.
         /// </summary>
         public static string TimeZone40 {
             get {
@@ -644,7 +644,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+04:00) Baku.
+        ///   Looks up a localized string similar to (GMT+12:00) NZST.
         /// </summary>
         public static string TimeZone41 {
             get {
@@ -653,7 +653,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+04:30) Kabul.
+        ///   Looks up a localized string similar to (GMT+12:45) CHAST.
         /// </summary>
         public static string TimeZone42 {
             get {
@@ -662,7 +662,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to (GMT+05:00) Islamabad, Karachi, Ekaterinburg, Tashkent.
+        ///   Looks up a localized string similar to (GMT+13:00) TOT.
         /// </summary>
         public static string TimeZone43 {
             get {
@@ -689,7 +689,7 @@ namespace NationalInstruments.Config.TimeConfig {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Details: .
+        ///   Looks up a localized string similar to Details: {0}.
         /// </summary>
         public static string ValidationErrorDetails {
             get {

@@ -551,6 +551,7 @@ namespace NationalInstruments.Config.TimeConfig
             // Clock updates are paused while the time box has focus so ticking does not overwrite
             // the user's typing.
             this.DateTimeModel.PauseClockUpdate();
+            _editingTextBox = (TextBox)sender;
         }
 
         /// <summary>
@@ -560,6 +561,7 @@ namespace NationalInstruments.Config.TimeConfig
         /// <param name="e"></param>
         private void MyTimeUpDown_LostFocus(object sender, RoutedEventArgs e)
         {
+            _editingTextBox = null;
             this.DateTimeModel.ResumeClockUpdate();
         }
 

@@ -234,7 +234,7 @@ namespace NationalInstruments.Config.TimeConfig.Models
 		{
 			// In this case it returns without raising RevertCompleted.
 			if (_uiItem.IsRefreshInProgress() ||
-				_uiItem.GetSystemWebServerStatus() == ConfigHttpServerStatus.Initializing)
+				_uiItem.GetSystemWebServerStatus() == SystemWebServerStatus.Initializing)
 				return;
 
 			// This reports result 1 and marks the page unavailable.
