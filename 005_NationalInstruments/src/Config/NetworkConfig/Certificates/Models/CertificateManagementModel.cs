@@ -1,5 +1,4 @@
 using NationalInstruments.Config.NetworkConfig.Interop;
-using NationalInstruments.Internal.WPF;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -55,6 +54,21 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
         /// Gets or sets the network item for which to create the web request.
         /// </summary>
         internal NetworkItem Item { get; set; }
+
+        /// <summary>
+        /// Asks the user to confirm a removal; tests replace it.
+        /// </summary>
+        internal Func<bool> ConfirmRemove = ConfirmRemoveWithMessageBox;
+
+        private static bool ConfirmRemoveWithMessageBox()
+        {
+            return MessageBox.Show(
+                StringLibrary.CertMgmtRemovePrompt,
+                StringLibrary.CertMgmtRemovePromptCaption,
+                MessageBoxButton.YesNo,
+                MessageBoxImage.Question)
+                == MessageBoxResult.Yes;
+        }
 
 
         /// <summary>
@@ -240,12 +254,7 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
         public void Remove(string id)
         {
             // Prompt the user whether they find this OK
-            if (MessageBox.Show(
-                StringLibrary.CertMgmtRemovePrompt,
-                StringLibrary.CertMgmtRemovePromptCaption,
-                MessageBoxButton.YesNo,
-                MessageBoxImage.Question)
-                != MessageBoxResult.Yes)
+            if (!ConfirmRemove())
             {
                 // Declining sends nothing to the server.
                 return;

@@ -1,4 +1,3 @@
-using NationalInstruments.Internal.WPF;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -50,6 +49,16 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
         /// Gets or sets the network item for which to create the web request.
         /// </summary>
         internal NetworkItem Item { get; set; }
+
+        /// <summary>
+        /// Shows an upload error to the user; tests replace it.
+        /// </summary>
+        internal Action<string> ShowUploadError = ShowUploadErrorWithMessageBox;
+
+        private static void ShowUploadErrorWithMessageBox(string message)
+        {
+            MessageBox.Show(message, StringLibrary.CertMgmtUploadCommand, MessageBoxButton.OK, MessageBoxImage.Error);
+        }
 
         /// <summary>
         /// Gets or sets a <see cref="FileInfo"/> for the certificate to install.
@@ -355,7 +364,7 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
                 if (response.Exception is FileNotFoundException)
                 {
                     // If the certificate uploaded doesn't exist, show a different error dialog
-                    MessageBox.Show(StringLibrary.CertMgmtUploadErrorCertFile, StringLibrary.CertMgmtUploadCommand, MessageBoxButton.OK, MessageBoxImage.Error);
+                    ShowUploadError(StringLibrary.CertMgmtUploadErrorCertFile);
                 }
                 else if (_warningDisplay != null)
                 {
@@ -422,7 +431,7 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
 
                     if (string.IsNullOrEmpty(windowStatus) == false)
                     {
-                        MessageBox.Show(windowStatus, StringLibrary.CertMgmtUploadCommand, MessageBoxButton.OK, MessageBoxImage.Error);
+                        ShowUploadError(windowStatus);
                     }
                 }
             }

@@ -1,0 +1,211 @@
+// Stand-in for the target's certificate web service: an HTTP listener on loopback that keeps a
+// certificate list in memory and answers certmgt/info, certmgt/upload and certmgt/remove.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+
+namespace TargetWebService
+{
+    public class CertificateService : IDisposable
+    {
+        private const int InvalidCertificateFile = -225785;
+        private const int InvalidFilesPosted = -225790;
+        private const int InvalidCertificateID = -225792;
+
+        private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly List<ServiceCertificate> _certificates = new List<ServiceCertificate>();
+        private readonly Thread _thread;
+        private HttpStatusCode? _failWith;
+        private int _nextId;
+
+        public CertificateService()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            HostAndPort = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _listener.Prefixes.Add("http://" + HostAndPort + "/");
+            _listener.Start();
+            _thread = new Thread(Serve) { IsBackground = true };
+            _thread.Start();
+        }
+
+        /// <summary>The host and port to give the item as its target host.</summary>
+        public string HostAndPort { get; }
+
+        public void Add(ServiceCertificate certificate)
+        {
+            lock (_certificates)
+                _certificates.Add(certificate);
+        }
+
+        public ServiceCertificate[] Certificates
+        {
+            get { lock (_certificates) return _certificates.ToArray(); }
+        }
+
+        /// <summary>Answers every request with this status (for tests of failing targets).</summary>
+        public void FailWith(HttpStatusCode status)
+        {
+            _failWith = status;
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = _listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                try
+                {
+                    Answer(context);
+                }
+                catch (Exception)
+                {
+                    context.Response.StatusCode = 500;
+                }
+                context.Response.Close();
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            if (_failWith.HasValue)
+            {
+                context.Response.StatusCode = (int)_failWith.Value;
+                return;
+            }
+
+            byte[] body;
+            using (var buffer = new MemoryStream())
+            {
+                context.Request.InputStream.CopyTo(buffer);
+                body = buffer.ToArray();
+            }
+
+            XElement answer;
+            string path = context.Request.Url.AbsolutePath.TrimStart('/');
+            if (path == "certmgt/info" && context.Request.HttpMethod == "GET")
+                answer = Info();
+            else if (path == "certmgt/upload" && context.Request.HttpMethod == "POST")
+                answer = new XElement("upload", new XAttribute("status", Upload(context.Request.ContentType, body)));
+            else if (path == "certmgt/remove" && context.Request.HttpMethod == "POST")
+                answer = new XElement("remove", new XAttribute("status", Remove(XElement.Parse(Encoding.UTF8.GetString(body)))));
+            else
+            {
+                context.Response.StatusCode = 404;
+                return;
+            }
+
+            byte[] bytes = Encoding.UTF8.GetBytes(answer.ToString());
+            context.Response.ContentType = "text/xml; charset=UTF-8";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+        }
+
+        private XElement Info()
+        {
+            return new XElement("certificates", Certificates.Select(c => new XElement("certificate",
+                new XAttribute("certID", c.ID),
+                new XAttribute("type", c.Type),
+                new XAttribute("notBefore", XmlConvert.ToString(c.NotBefore, XmlDateTimeSerializationMode.Utc)),
+                new XAttribute("notAfter", XmlConvert.ToString(c.NotAfter, XmlDateTimeSerializationMode.Utc)),
+                new XAttribute("version", 3),
+                new XAttribute("serialNumber", c.SerialNumber ?? c.ID),
+                new XAttribute("signatureType", "sha256RSA"),
+                new XAttribute("builtIn", c.BuiltIn ? "yes" : "no"),
+                Name("subject", c.SubjectCN, c.SubjectO),
+                Name("issuer", c.IssuerCN, c.IssuerO))));
+        }
+
+        private static XElement Name(string element, string cn, string o)
+        {
+            return new XElement(element, new XElement("cn", cn), o == null ? null : new XElement("o", o));
+        }
+
+        private int Upload(string contentType, byte[] body)
+        {
+            string boundary = contentType.Substring(contentType.IndexOf("boundary=", StringComparison.Ordinal) + 9).Trim('"');
+            var parts = new Dictionary<string, byte[]>();
+            foreach (string part in Latin1.GetString(body).Split(new[] { "--" + boundary }, StringSplitOptions.None))
+            {
+                int headerEnd = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                if (headerEnd < 0)
+                    continue;
+                string headers = part.Substring(0, headerEnd);
+                int nameAt = headers.IndexOf("name=\"", StringComparison.Ordinal);
+                if (nameAt < 0)
+                    continue;
+                string name = headers.Substring(nameAt + 6, headers.IndexOf('"', nameAt + 6) - nameAt - 6);
+                string data = part.Substring(headerEnd + 4);
+                if (data.EndsWith("\r\n", StringComparison.Ordinal))
+                    data = data.Substring(0, data.Length - 2);
+                parts[name] = Latin1.GetBytes(data);
+            }
+
+            byte[] requestPart, certificatePart, keyPart = null;
+            if (!parts.TryGetValue("request", out requestPart))
+                return InvalidFilesPosted;
+            XElement request = XElement.Parse(Encoding.UTF8.GetString(requestPart));
+            XElement privateKey = request.Element("private");
+            if (!parts.TryGetValue((string)request.Attribute("certfile") ?? string.Empty, out certificatePart)
+                || (privateKey != null && !parts.TryGetValue((string)privateKey.Attribute("keyfile") ?? string.Empty, out keyPart)))
+                return InvalidFilesPosted;
+
+            X509Certificate2 certificate;
+            try
+            {
+                certificate = new X509Certificate2(certificatePart);
+            }
+            catch (CryptographicException)
+            {
+                return InvalidCertificateFile;
+            }
+
+            Add(new ServiceCertificate
+            {
+                ID = "u" + Interlocked.Increment(ref _nextId),
+                Type = keyPart != null ? "client" : "ca",
+                SubjectCN = certificate.GetNameInfo(X509NameType.SimpleName, false),
+                IssuerCN = certificate.GetNameInfo(X509NameType.SimpleName, true),
+                NotBefore = certificate.NotBefore.ToUniversalTime(),
+                NotAfter = certificate.NotAfter.ToUniversalTime(),
+                SerialNumber = certificate.SerialNumber
+            });
+            return 0;
+        }
+
+        private int Remove(XElement request)
+        {
+            string id = (string)request.Attribute("certID");
+            lock (_certificates)
+            {
+                int removed = _certificates.RemoveAll(c => c.ID == id && !c.BuiltIn);
+                return removed > 0 ? 0 : InvalidCertificateID;
+            }
+        }
+    }
+}
