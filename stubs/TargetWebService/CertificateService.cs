@@ -82,13 +82,21 @@ namespace TargetWebService
 
                 try
                 {
-                    Answer(context);
+                    try
+                    {
+                        Answer(context);
+                    }
+                    catch (Exception)
+                    {
+                        context.Response.StatusCode = 500;
+                    }
+                    context.Response.Close();
                 }
                 catch (Exception)
                 {
-                    context.Response.StatusCode = 500;
+                    // A client that went away, or a listener closed while answering.
+                    context.Response.Abort();
                 }
-                context.Response.Close();
             }
         }
 

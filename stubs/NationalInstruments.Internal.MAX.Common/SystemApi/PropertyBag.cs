@@ -18,9 +18,11 @@ namespace NationalInstruments.Internal.SystemApi
             Item = item;
         }
 
-        /// <summary>The bag of the item that a GCHandle pointer names.</summary>
+        /// <summary>The bag of the item that a GCHandle pointer names, read from it; the bag takes over the handle.</summary>
         public PropertyBag(IntPtr item) : this((IDictionary<int, object>)GCHandle.FromIntPtr(item).Target)
         {
+            GCHandle.FromIntPtr(item).Free();
+            RefreshAll();
         }
 
         /// <summary>The stored item this bag was read from.</summary>

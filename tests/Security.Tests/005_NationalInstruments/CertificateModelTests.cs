@@ -14,7 +14,6 @@ namespace Security.Tests.NetworkConfig
 {
     public class CertificateModelTests : IDisposable
     {
-        const string NetworkViewId = "{73122DF0-D3A2-426B-AEDD-0158DAD9200E}";
         readonly CertificateService _service = new CertificateService();
         readonly PostingContext _context = new PostingContext();
         readonly WarningSpy _warnings = new WarningSpy();
@@ -25,7 +24,7 @@ namespace Security.Tests.NetworkConfig
             _service.Add(new ServiceCertificate { ID = "r1", SubjectCN = "Lab Root", IssuerCN = "Lab Root" });
             _service.Add(new ServiceCertificate { ID = "c1", Type = "client", SubjectCN = "Lab Client", IssuerCN = "Lab Root" });
             _service.Add(new ServiceCertificate { ID = "b1", SubjectCN = "Vendor Root", IssuerCN = "Vendor Root", BuiltIn = true });
-            _item = new NetworkItem(new SystemItemStore { TargetHost = _service.HostAndPort }, new Guid(NetworkViewId));
+            _item = new NetworkItem(new SystemItemStore { TargetHost = _service.HostAndPort }, new Guid(NetworkSettingsViewFactory.ViewId));
         }
 
         public void Dispose()

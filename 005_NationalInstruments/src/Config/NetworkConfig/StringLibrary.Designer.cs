@@ -264,6 +264,78 @@ namespace NationalInstruments.Config.NetworkConfig {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Hosting access point {0}.
+        /// </summary>
+        public static string ConnectionStatusAccessPoint {
+            get {
+                return ResourceManager.GetString("ConnectionStatusAccessPoint", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Associating.
+        /// </summary>
+        public static string ConnectionStatusAssociating {
+            get {
+                return ResourceManager.GetString("ConnectionStatusAssociating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Authenticating.
+        /// </summary>
+        public static string ConnectionStatusAuthenticating {
+            get {
+                return ResourceManager.GetString("ConnectionStatusAuthenticating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Authentication failed.
+        /// </summary>
+        public static string ConnectionStatusAuthenticationFailed {
+            get {
+                return ResourceManager.GetString("ConnectionStatusAuthenticationFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connected to {0}.
+        /// </summary>
+        public static string ConnectionStatusConnected {
+            get {
+                return ResourceManager.GetString("ConnectionStatusConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connection failed.
+        /// </summary>
+        public static string ConnectionStatusConnectionFailed {
+            get {
+                return ResourceManager.GetString("ConnectionStatusConnectionFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not connected.
+        /// </summary>
+        public static string ConnectionStatusNotConnected {
+            get {
+                return ResourceManager.GetString("ConnectionStatusNotConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scanning.
+        /// </summary>
+        public static string ConnectionStatusScanning {
+            get {
+                return ResourceManager.GetString("ConnectionStatusScanning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The {0} setting of adapter {1} is not valid..
         /// </summary>
         public static string InvalidKnownPropertyMessage {
@@ -323,6 +395,24 @@ namespace NationalInstruments.Config.NetworkConfig {
         public static string SaveFailedMessage {
             get {
                 return ResourceManager.GetString("SaveFailedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The target is offline. Its network settings cannot be read or changed..
+        /// </summary>
+        public static string StatusTargetOffline {
+            get {
+                return ResourceManager.GetString("StatusTargetOffline", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The target&apos;s web server is not available. Its network settings cannot be changed..
+        /// </summary>
+        public static string StatusWebServerUnavailable {
+            get {
+                return ResourceManager.GetString("StatusWebServerUnavailable", resourceCulture);
             }
         }
         

@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using NationalInstruments.Internal.MAX.Interop;
+using NationalInstruments.Internal.SystemApi;
 
 namespace NationalInstruments.Config.NetworkConfig.Interop
 {
@@ -9,8 +10,24 @@ namespace NationalInstruments.Config.NetworkConfig.Interop
     /// </summary>
     public class NetworkItem : UIItem
     {
+        private readonly ImxWpfNetworkItem _networkItem;
+
         public NetworkItem(object itemUI, Guid viewId) : base(itemUI, viewId)
         {
+            _networkItem = itemUI as ImxWpfNetworkItem;
+        }
+
+        public int GetNetworkAdapterCount()
+        {
+            return _networkItem.GetNetworkAdapterCount();
+        }
+
+        /// <summary>
+        /// Gets the property bag of a network adapter of the item.
+        /// </summary>
+        public PropertyBag GetNetworkPropertyBag(int adapterIndex)
+        {
+            return new PropertyBag(_networkItem.GetNetworkPropertyBag(adapterIndex));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Net;
 
 using NationalInstruments.Config.Constants;
@@ -129,9 +130,9 @@ namespace NationalInstruments.Config.NetworkConfig.Models
                 {
                     if (certificate.Type == CertificateType.ClientCertificate)
                     {
-                        // The in-use certificate is already present, so it is skipped to avoid a
+                        // The in-use certificate is skipped when already present, to avoid a
                         // duplicate, but index still advances past it.
-                        if (certificate.ID != id)
+                        if (certificate.ID != id || _clientCertificates.All(c => c.ID != id))
                             _clientCertificates.Insert(index, certificate);
 
                         index++;
