@@ -80,6 +80,15 @@ namespace Security.Tests.NetworkConfig
         }
 
         [Fact]
+        public void WirelessChoices_AreReadAgainWhenTheListOpens()
+        {
+            var wlan0 = Open().NetworkAdapters[1];
+            NetworkSystemItem.SetList(_item.Adapters[1], NetworkAttribute.WlanSavedNetworksSsid0.Id, NetworkAttribute.WlanSavedNetworksCount.Id, "home", "guest");
+            wlan0.WirelessNetworkChoices.BeginChoiceUpdate();
+            Assert.Equal(new[] { "lab-ap", "guest", "home" }, wlan0.WirelessNetworkChoices.Choices.Select(n => n.SSID));
+        }
+
+        [Fact]
         public void Refresh_WaitsForTheHostsRefresh()
         {
             _item.RefreshInProgress = true;
