@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace SpinnakerNET
 {
-    public unsafe class ManagedCameraBase : IManagedCameraBase, IDisposable
+    public unsafe partial class ManagedCameraBase : IManagedCameraBase, IDisposable
     {
         protected SpinnakerNET.GenApi.NodeMap m_pNodeMap;
         protected SpinnakerNET.GenApi.NodeMap m_pGenTLNodeMap;

@@ -670,11 +670,10 @@ namespace SpinnakerNET
 
         private string FormatErrorInfo()
         {
-            // Casts each Data entry directly. A missing Native.LineNumber entry makes the (int)
-            // unboxing throw, and a missing string entry formats as empty. The format is
+            // Formats each Data entry as it is; a missing entry formats as empty. The format is
             // file(line) Built: date, time - message.
             return string.Format("{0}({1}) Built: {2}, {3} - {4}",
-                (string)this.Data["Native.FileName"], (int)this.Data["Native.LineNumber"],
+                (string)this.Data["Native.FileName"], this.Data["Native.LineNumber"],
                 (string)this.Data["Native.BuildDate"], (string)this.Data["Native.BuildTime"],
                 (string)this.Data["Native.ErrorMessage"]);
         }

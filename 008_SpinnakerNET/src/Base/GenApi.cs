@@ -18,8 +18,8 @@ namespace SpinnakerNET.Base
         /// </summary>
         public GenericException(string message, string fileName, int line) : base(message)
         {
-            Data.Add("Native.Filename", fileName);
-            Data.Add("Native.FileLine", line);
+            Data.Add("Native.FileName", fileName);
+            Data.Add("Native.LineNumber", line);
         }
     }
 

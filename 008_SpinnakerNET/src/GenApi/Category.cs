@@ -3,7 +3,7 @@ namespace SpinnakerNET.GenApi
     /// <summary>
     /// Class for accessing Spinnaker category nodes.
     /// </summary>
-    public class Category : Node, ICategory
+    public partial class Category : Node, ICategory
     {
         /// <summary> GenApi category object pointer.</summary>
         private unsafe Spinnaker.GenApi.ICategory* categoryHandle;

@@ -5,7 +5,7 @@ namespace SpinnakerNET.GenApi
     /// <summary>
     /// Class for accessing a chunk port.
     /// </summary>
-    public class ChunkPort : Port
+    public partial class ChunkPort : Port
     {
         private unsafe Spinnaker.GenApi.CChunkPort* chunkPortHandle;
         private bool managed;

@@ -3,7 +3,7 @@ namespace SpinnakerNET.GenApi
     /// <summary>
     /// Class for accessing Spinnaker command nodes.
     /// </summary>
-    public class Command: Node, ICommand
+    public partial class Command: Node, ICommand
     {
         /// <summary>
         /// Only cleared, never freed; the native command node is owned elsewhere.

@@ -5,7 +5,7 @@ namespace SpinnakerNET.GenApi
     /// <summary>
     /// Class for accessing a event port.
     /// </summary>
-    public class EventPort : Port
+    public partial class EventPort : Port
     {
         private unsafe Spinnaker.GenApi.CEventPort* eventPortHandle;
         private bool managed;

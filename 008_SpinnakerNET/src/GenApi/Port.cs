@@ -15,7 +15,7 @@ namespace SpinnakerNET.GenApi
     // Remarks:
     //     A port provides access to registers of a register description. A read or write
     //     on a port is forwarded one-to-one to the underlying register description.
-    public abstract class Port : IPort, IDisposable
+    public abstract partial class Port : IPort, IDisposable
     {
         //
         // Summary:

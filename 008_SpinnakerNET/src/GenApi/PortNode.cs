@@ -15,7 +15,7 @@ namespace SpinnakerNET.GenApi
     // Remarks:
     //     It is the root of the Genicam xml file which is a XML File defining the camera's
     //     controllable parameters.
-    public class PortNode : Node, IPort
+    public partial class PortNode : Node, IPort
     {
         //
         // Summary:

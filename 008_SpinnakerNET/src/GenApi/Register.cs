@@ -15,7 +15,7 @@ namespace SpinnakerNET.GenApi
     //     The Register interface allows for reading and writing memory directly on the device.
     //     This interface defines an untyped node type. Essentially, the user is providing
     //     an address and buffer to either perform a write or a read.
-    public class Register : Node, IRegister
+    public partial class Register : Node, IRegister
     {
         //
         // Summary:

@@ -8,7 +8,7 @@ namespace SpinnakerNET.GenApi.Helper
     /// <remarks>
     /// Allows for instantiation of Port class. 
     /// </remarks>
-    internal class PortWrapper : Port
+    internal partial class PortWrapper : Port
     {
         /// <summary>
         /// Wraps a handle this wrapper does not own, so it has nothing of its own to release.

@@ -1,0 +1,49 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace SpinnakerNET.GenApi.Helper
+{
+    internal partial class PortWrapper
+    {
+        private unsafe Spinnaker.GenApi.IPort* Native
+        {
+            get { return (Spinnaker.GenApi.IPort*)Handle.ToPointer(); }
+        }
+
+        public override unsafe void Read(IntPtr buffer, long address, long length)
+        {
+            NativeError.GenApi(() => Native->Read(buffer, address, length));
+        }
+
+        public override unsafe void Write(IntPtr buffer, long address, long length)
+        {
+            NativeError.GenApi(() => Native->Write(buffer, address, length));
+        }
+
+        public override void Read(long address, byte[] buffer)
+        {
+            GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
+            {
+                Read(pin.AddrOfPinnedObject(), address, buffer.Length);
+            }
+            finally
+            {
+                pin.Free();
+            }
+        }
+
+        public override void Write(long address, byte[] buffer)
+        {
+            GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
+            {
+                Write(pin.AddrOfPinnedObject(), address, buffer.Length);
+            }
+            finally
+            {
+                pin.Free();
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Interface of a boolean node.
+    /// </summary>
+    public interface IBool
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Interface of a category node.
+    /// </summary>
+    public interface ICategory
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Interface of a float node.
+    /// </summary>
+    public interface IFloat
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Interface of a port.
+    /// </summary>
+    public interface IPort
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Interface of a register node.
+    /// </summary>
+    public interface IRegister
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SpinnakerNET.GenApi
+{
+    /// <summary>
+    /// Handler of a node's Updated event.
+    /// </summary>
+    public delegate void NodeEventHandler(INode node);
+}
