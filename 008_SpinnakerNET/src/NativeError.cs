@@ -32,7 +32,7 @@ namespace SpinnakerNET
             catch (Spinnaker.Refusal r) { throw ToLibrary(r); }
         }
 
-        private static Exception ToGenApi(Spinnaker.Refusal r)
+        internal static Exception ToGenApi(Spinnaker.Refusal r)
         {
             switch (r.Kind)
             {
@@ -44,7 +44,7 @@ namespace SpinnakerNET
             }
         }
 
-        private static SpinnakerException ToLibrary(Spinnaker.Refusal r)
+        internal static SpinnakerException ToLibrary(Spinnaker.Refusal r)
         {
             var e = new SpinnakerException(r.Message, (Error)(int)r.Code);
             e.Data["Native.FileName"] = r.File;

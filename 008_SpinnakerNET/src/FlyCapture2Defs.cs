@@ -1,0 +1,4 @@
+// ManagedCamera.4.cs has a using directive on this namespace; nothing in it is used.
+namespace SpinnakerNET.FlyCapture2Defs
+{
+}

@@ -1,0 +1,11 @@
+namespace SpinnakerNET
+{
+    /// <summary>
+    /// A list of interfaces.
+    /// </summary>
+    public interface IManagedInterfaceList
+    {
+        uint GetSize();
+        IManagedInterface GetByIndex(uint index);
+    }
+}
