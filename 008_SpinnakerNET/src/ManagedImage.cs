@@ -12,8 +12,8 @@ namespace SpinnakerNET
         private unsafe ImagePtr* m_pNativeImagePtr;
         private Bitmap m_bitmap;
         private byte[] m_data;
-        private BitmapSource m_bitmapsource;
-        private WriteableBitmap m_writeablebitmap;
+        private object m_bitmapsource;
+        private object m_writeablebitmap;
         /// <summary>
         /// Returning early on self-assignment keeps Dispose_Unsafe from releasing the data this
         /// object is about to keep.
@@ -25,7 +25,7 @@ namespace SpinnakerNET
 
             Dispose_Unsafe();
 
-            DeepCopy(this);
+            DeepCopy(other);
 
             return this;
         }
@@ -60,7 +60,7 @@ namespace SpinnakerNET
         {
             get
             {
-                return m_bitmapsource;
+                return (BitmapSource)m_bitmapsource;
             }
         }
 
@@ -68,7 +68,7 @@ namespace SpinnakerNET
         {
             get
             {
-                return m_writeablebitmap;
+                return (WriteableBitmap)m_writeablebitmap;
             }
         }
 

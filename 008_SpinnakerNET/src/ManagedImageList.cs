@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using ImagePayloadType = SpinnakerNET.PayloadTypeInfoIDs;
 
 namespace SpinnakerNET
 {

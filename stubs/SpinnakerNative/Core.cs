@@ -200,6 +200,26 @@ namespace SpinnakerNET
     {
         public static void* @new(ulong size) { return Spinnaker.Registry.Alloc(size); }
         public static void delete(void* p, ulong size) { Spinnaker.Registry.Free(p); }
+
+        /// <summary>Destructors of native chunk and event ports and bounding-box results: drop the object.</summary>
+        public static void akr(Spinnaker.GenApi.CChunkPort* p) { Drop(p); }
+        public static void alm(Spinnaker.GenApi.CEventPort* p) { Drop(p); }
+        public static void amj(Spinnaker.InferenceBoundingBoxResult* p) { Drop(p); }
+
+        /// <summary>Copy constructor of a bounding-box result: shares the source's object.</summary>
+        public static Spinnaker.InferenceBoundingBoxResult* amk(Spinnaker.InferenceBoundingBoxResult* p, Spinnaker.InferenceBoundingBoxResult* source)
+        {
+            long id = *(long*)source;
+            Spinnaker.Registry.AddRef(id);
+            *(long*)p = id;
+            return p;
+        }
+
+        private static void Drop(void* p)
+        {
+            Spinnaker.Registry.Release(*(long*)p);
+            *(long*)p = 0;
+        }
     }
 
     /// <summary>Native redirector of log records to a managed callback (48 bytes).</summary>

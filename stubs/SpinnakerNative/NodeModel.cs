@@ -134,7 +134,7 @@ namespace Spinnaker.GenApi
         {
             CheckKind(NodeKind.Integer, NodeKind.IntReg);
             CheckReadable();
-            if (Kind == NodeKind.IntReg)
+            if (PortNode != null)
             {
                 byte[] b = ReadRegister();
                 long v = 0;
@@ -169,7 +169,7 @@ namespace Spinnaker.GenApi
         {
             CheckKind(NodeKind.Float, NodeKind.FloatReg);
             CheckReadable();
-            if (Kind == NodeKind.FloatReg)
+            if (PortNode != null)
             {
                 byte[] b = ReadRegister();
                 return Length == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);

@@ -95,9 +95,6 @@ namespace Spinnaker
 
         public long ImageBytes { get { return DeviceMap["Width"].IntValue * DeviceMap["Height"].IntValue * BytesPerPixel; } }
 
-        private long chunkBytes;
-        public long ChunkBytes { get { return chunkBytes; } }
-
         public void CheckPresent()
         {
             if (Removed)
@@ -205,9 +202,9 @@ namespace Spinnaker
             SimCamera camera = Camera(serial);
             SimInterface itf = System.Interfaces.First(i => i.Cameras.Contains(camera));
             itf.Cameras.Remove(camera);
-            camera.Removed = true;
             Log.Write(LogLevel.LOG_LEVEL_INFO, "Camera " + serial + " unplugged from " + itf.Id + ".");
             Removed(itf, camera);
+            camera.Removed = true;
         }
 
         public static SimInterface PlugInterface()
@@ -223,9 +220,9 @@ namespace Spinnaker
         {
             SimInterface itf = System.Interfaces[index];
             System.Interfaces.RemoveAt(index);
-            itf.Removed = true;
             Log.Write(LogLevel.LOG_LEVEL_INFO, "Interface " + itf.Id + " unplugged.");
             InterfaceRemoved(itf);
+            itf.Removed = true;
         }
 
         static partial void Arrived(SimInterface itf, SimCamera camera);

@@ -63,7 +63,7 @@ namespace SpinnakerNET.GenApi
 
             IPort port = attachedPort;
             // Assumes the attached port is a Port; any other IPort makes the cast throw.
-            if (port != null && ((Port)port).Handle != IntPtr.Zero)
+            if (port != null && ((Port)port).Handle == IntPtr.Zero)
             {
                 throw new InvalidOperationException("Attached node has been disposed");
             }

@@ -1,0 +1,35 @@
+using System;
+using Spinnaker;
+using Spinnaker.GenApi;
+
+namespace SpinnakerNET.GenApi
+{
+    public partial class IIDCEventAdapter
+    {
+        /// <summary>
+        /// Creates a native IIDC event adapter attached to the node map.
+        /// </summary>
+        public IIDCEventAdapter(INodeMap nodeMap) : base(Create(nodeMap), nodeMap)
+        {
+        }
+
+        private static unsafe IntPtr Create(INodeMap nodeMap)
+        {
+            return NativeError.GenApi(() => new IntPtr(CEventAdapter.New(CameraKind.IIDC, ((NodeMap)nodeMap).Handle)));
+        }
+
+        /// <summary>
+        /// Sets the event nodes named in a IIDC event message; they fire Updated.
+        /// </summary>
+        public override unsafe void DeliverMessage(IntPtr message, int length)
+        {
+            CheckStatus();
+            NativeError.GenApi(() => eventAdapterHandle->DeliverMessage(message, length));
+        }
+
+        private void ayo()
+        {
+            axm();
+        }
+    }
+}

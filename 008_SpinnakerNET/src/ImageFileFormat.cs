@@ -1,0 +1,9 @@
+namespace SpinnakerNET
+{
+    /// <summary>
+    /// Image file formats.
+    /// </summary>
+    public enum ImageFileFormat
+    {
+    }
+}

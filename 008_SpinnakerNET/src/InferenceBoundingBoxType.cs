@@ -1,0 +1,9 @@
+namespace SpinnakerNET
+{
+    /// <summary>
+    /// Kinds of inference bounding box.
+    /// </summary>
+    public enum InferenceBoundingBoxType
+    {
+    }
+}
