@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Spinnaker;
+using LogLevel = Spinnaker.LogLevel;
 using SpinnakerNET;
 using SpinnakerNET.GenApi;
 using Xunit;
@@ -184,6 +184,10 @@ namespace Security.Tests.Spinnaker
         [Theory]
         [InlineData(typeof(ManagedLoggingLevel), typeof(LogLevel))]
         [InlineData(typeof(SpinnakerNET.Error), typeof(global::Spinnaker.Error))]
+        [InlineData(typeof(PixelFormatEnums), typeof(global::Spinnaker.PixelFormatEnums))]
+        [InlineData(typeof(StatisticsChannel), typeof(global::Spinnaker.StatisticsChannel))]
+        [InlineData(typeof(TIFFCompressionMethod), typeof(global::Spinnaker.TIFFCompressionMethod))]
+        [InlineData(typeof(ImageFileFormat), typeof(global::Spinnaker.ImageFileFormat))]
         public void EnumTwinsMatch(Type managed, Type native)
         {
             Assert.Equal(Enum.GetNames(native), Enum.GetNames(managed));
