@@ -422,7 +422,7 @@ namespace Spinnaker.GenApi
         public long GetValue() { return N.IntValue; }
     }
 
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
     internal unsafe struct IPort
     {
         private long id;

@@ -104,7 +104,8 @@ namespace Security.Tests.Spinnaker
                 interfaces.Dispose();
                 Control.Plug(0, "1004");
                 Control.UnplugInterface(1);
-                Assert.Equal(2, arrivals.Seen.Count + cameras.Seen.Count - 2);
+                Assert.Equal(2, arrivals.Seen.Count);
+                Assert.Equal(2, cameras.Seen.Count);
                 Assert.Single(interfaces.Seen);
             }
         }
