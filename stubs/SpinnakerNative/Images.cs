@@ -62,7 +62,7 @@ namespace Spinnaker
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct ImagePtr
+    internal struct ImagePtr
     {
         private long id;
 
