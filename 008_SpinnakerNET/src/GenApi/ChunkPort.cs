@@ -5,7 +5,7 @@ namespace SpinnakerNET.GenApi
     /// <summary>
     /// Class for accessing a chunk port.
     /// </summary>
-    public class ChunkPort : Port
+    public partial class ChunkPort : Port
     {
         private unsafe Spinnaker.GenApi.CChunkPort* chunkPortHandle;
         private bool managed;
@@ -63,7 +63,7 @@ namespace SpinnakerNET.GenApi
 
             IPort port = attachedPort;
             // Assumes the attached port is a Port; any other IPort makes the cast throw.
-            if (port != null && ((Port)port).Handle != IntPtr.Zero)
+            if (port != null && ((Port)port).Handle == IntPtr.Zero)
             {
                 throw new InvalidOperationException("Attached node has been disposed");
             }
