@@ -57,6 +57,7 @@ namespace NationalInstruments.Web.ServerConfiguration
             }
             else
             {
+                basePath = Path.GetFullPath(basePath);
                 dataPath = Path.Combine(basePath, "data");
                 configurationPath = Path.Combine(basePath, "config");
             }
