@@ -44,11 +44,11 @@ namespace Security.Tests.ServerConfiguration
 
         /// <summary>
         /// AppModel as ServerConfiguration.Load builds it here: no registry, so the firewall fallback and no
-        /// service name. (Paths: switch to new ServerConfiguration(root, readOnly).Paths once it compiles.)
+        /// service name; the paths as ServerConfiguration derives them.
         /// </summary>
         private static AppModel Open(string root, bool readOnly = false)
         {
-            var paths = TestConfigurationFolder.Paths(root);
+            var paths = new NationalInstruments.Web.ServerConfiguration.ServerConfiguration(root, readOnly).Paths;
             var firewall = new DummyFirewallRule(new HtParseException(Resources.UnableToLoadFirewallNameError,
                 new InvalidOperationException(), Resources.UnableToLoadFirewallResolution, null));
             return new AppModel(paths, readOnly,
