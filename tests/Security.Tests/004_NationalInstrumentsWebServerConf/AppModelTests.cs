@@ -23,7 +23,7 @@ namespace Security.Tests.ServerConfiguration
         /// TestConfigurationFolder plus a privilege definition, conf/conf.d, the summary, the admins export,
         /// a migrated data store and htpasswd.exe linked to the htpasswd program.
         /// </summary>
-        private static async Task<string> CompleteFolder()
+        internal static async Task<string> CompleteFolder()
         {
             var root = TestConfigurationFolder.Create();
             var paths = TestConfigurationFolder.Paths(root);

@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using NationalInstruments.Web.ServerConfiguration.Models;
+using NationalInstruments.Web.ServerConfiguration.Properties;
+using NationalInstruments.Web.ServerConfiguration.ViewModels;
+using Xunit;
+using Cfg = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
+
+namespace Security.Tests.ServerConfiguration
+{
+    [CollectionDefinition(nameof(ViewModelTests), DisableParallelization = true)]
+    public sealed class ViewModelCollection
+    {
+    }
+
+    /// <summary>
+    /// The view models as ServerConfiguration.Load builds them over the test folder; the views' messages are
+    /// answered by handlers on Messenger.Default.
+    /// </summary>
+    [Collection(nameof(ViewModelTests))]
+    public sealed class ViewModelTests : IDisposable
+    {
+        private string _root;
+        private Cfg _cfg;
+
+        private async Task<IMainWindowViewModel> Load()
+        {
+            _root = await AppModelTests.CompleteFolder();
+            var modules = TlsCertificateTests.Run("openssl", "version -m").Split('"')[1];
+            TlsCertificateTests.Run("ln", $"-s \"{TlsCertificateTests.Run("which", "openssl").Trim()}\" \"{Path.Combine(_root, "openssl.exe")}\"");
+            TlsCertificateTests.Run("ln", $"-s \"{modules}\" \"{Path.Combine(_root, "providers")}\"");
+            _cfg = new Cfg(_root);
+            return _cfg.Load();
+        }
+
+        private string Text(string relativePath) => File.ReadAllText(Path.Combine(_root, relativePath));
+
+        public void Dispose()
+        {
+            _cfg?.Dispose();
+            Messenger.Default.Unregister(this);
+        }
+
+        private string Conf => Text("conf/defines.d/server.conf");
+
+        private Task Save(IMainWindowViewModel vm) => vm.CommitAsyncCommand.ExecuteAsync(StoreTypes.All);
+
+        [Fact]
+        public async Task MainWindow_SaveWritesTheProviderAndAdmin_ResetRestoresTheDefaults()
+        {
+            var vm = await Load();
+            var authn = vm.AuthenticationSettings;
+            authn.IsFileProviderEnabled = false;
+            Assert.Equal(Resources.IssueMustSelectAuthProvider, vm.CommitIssueText);
+            authn.IsFileProviderEnabled = true;
+            authn.AdminPassword = authn.ConfirmAdminPassword = "secret";
+            authn.ChangeAdminPasswordCommand.Execute(null);
+            Assert.Equal(string.Empty, vm.CommitIssueText);
+
+            await Save(vm);
+            Assert.Contains("Define AUTHN_FILE_ENABLED", Conf);
+            Assert.Contains("Define SERVER_CONFIGURED", Conf);
+            Assert.NotEqual(TestConfigurationFolder.Users[0], File.ReadAllLines(Path.Combine(_root, "conf/.htpasswd")).Single(l => l.StartsWith("admin:")));
+            var summary = Text("config/summary.json");
+            Assert.Matches("\"state\":\\s*\"Configured\"", summary);
+            Assert.Matches("\"providers\":\\s*\\[\\s*\"File\"\\s*\\]", summary);
+
+            var wizardShown = false;
+            Messenger.Default.Register<MainViewModelMessages.ShowPresetWizard>(this, MainViewModelMessages.Token, m => wizardShown = m.Content == vm);
+            await vm.ResetToDefaultSettingsAsync(true);
+            Assert.True(wizardShown);
+            Assert.Equal(Text("conf/defines.d/server.conf.defaults"), Conf);
+            Assert.Equal(Text("conf/.htpasswd.defaults"), Text("conf/.htpasswd"));
+        }
+
+        [Fact]
+        public async Task RemoteAccess_WithoutTls_IsSavedAsInsecure()
+        {
+            var vm = await Load();
+            vm.RemoteSettings.AreRemoteConnectionsAllowed = true;
+            await Save(vm);
+            Assert.Contains("Define LISTEN_ADDRESS *", Conf);
+            Assert.Matches("\"status\":\\s*\"Insecure\"", Text("config/summary.json"));
+            Assert.Equal(Resources.RemoteSettingsSummaryRemoteInsecure, vm.RemoteSettings.ConfigurationSummary);
+        }
+
+        [Fact]
+        public async Task TrustedOrigins_AreRequired_ThenSaved()
+        {
+            var vm = await Load();
+            vm.RemoteSettings.CorsMode = CorsMode.EnableTrustedOrigins;
+            Assert.Equal(Resources.IssueMustEnterAnOrigin, vm.CommitIssueText);
+            Assert.False(vm.CommitAsyncCommand.CanExecute(StoreTypes.All));
+            vm.RemoteSettings.TrustedOrigins.Last().Value = "http://a.test";
+            Assert.Equal(string.Empty, vm.CommitIssueText);
+            await Save(vm);
+            Assert.Contains("Define CORS_ENABLED", Conf);
+            Assert.Contains("Define CORS_TRUSTED_ORIGINS http://a.test", Conf);
+            Assert.Matches("\"cors\":\\s*\"TrustedOrigins\"", Text("config/summary.json"));
+        }
+
+        [Fact]
+        public async Task PreferredHost_IsValidated()
+        {
+            var vm = await Load();
+            var remote = vm.RemoteSettings;
+            remote.CurrentServerHost = "bad_host";
+            Assert.Equal(Resources.PreferredHostNameUnderscoresError, remote.GetErrors(nameof(remote.CurrentServerHost)).Cast<string>().Single());
+            Assert.Equal(Resources.IssueInvalidHostName, vm.CommitIssueText);
+            remote.CurrentServerHost = "host.test";
+            Assert.False(remote.HasErrors);
+            Assert.Equal(string.Empty, vm.CommitIssueText);
+        }
+
+        [Fact]
+        public async Task ServerControl_EnablesTheServer_ControlFailsWithoutAService()
+        {
+            var vm = await Load();
+            vm.EnableServerCommand.Execute(null);
+            Assert.True(vm.ServerControl.IsServerEnabled);
+            Assert.False(vm.ShowServerDisabled);
+            await Save(vm);
+            Assert.Matches("\"server\":\\s*\\{\\s*\"enabled\":\\s*true", Text("config/summary.json"));
+            var error = await Assert.ThrowsAsync<InvalidOperationException>(() => vm.ServerControl.StartServerCommand.ExecuteAsync(null));
+            Assert.Equal(Resources.ServerControlUnavailableError, error.Message);
+        }
+
+        [Fact]
+        public async Task LoadErrors_AndSummary_ListWhatWasLoaded()
+        {
+            var vm = await Load();
+            Assert.Equal(new[] { Resources.UnableToLoadFirewallResolution }, vm.LoadErrors.Errors.Where(e => e.HasResolution && e.Description == Resources.UnableToLoadFirewallNameError).Select(e => e.Resolution));
+            Assert.Equal(2, vm.LoadErrors.Errors.Count(e => e.HasResolution));
+            IConfigurationErrorsViewModel shown = null;
+            Messenger.Default.Register<MainViewModelMessages.ShowConfigurationErrors>(this, MainViewModelMessages.Token, m => shown = m.Content);
+            vm.ViewLoadErrorsCommand.Execute(null);
+            Assert.Same(vm.LoadErrors, shown);
+
+            var rows = vm.ConfigurationSummary.Rows;
+            Assert.Equal(new[] { Resources.AuthenticationSettingsCategory, Resources.TlsSettingsCategory, Resources.RemoteSettingsCategory, Resources.ServerControlCategory },
+                rows.Select(r => r.ConfigurationCategory));
+            Assert.Equal(Resources.ServerSummaryDisabled, rows[3].ConfigurationSummary);
+        }
+    }
+}
