@@ -4,8 +4,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using NationalInstruments.Web.ServerConfiguration.Models;
+using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Properties;
 using NationalInstruments.Web.ServerConfiguration.ViewModels;
+using NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings;
+using NationalInstruments.Web.ServerConfiguration.ViewModels.Tls;
 using Xunit;
 using Cfg = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
 
@@ -143,6 +146,57 @@ namespace Security.Tests.ServerConfiguration
             Assert.Equal(new[] { Resources.AuthenticationSettingsCategory, Resources.TlsSettingsCategory, Resources.RemoteSettingsCategory, Resources.ServerControlCategory },
                 rows.Select(r => r.ConfigurationCategory));
             Assert.Equal(Resources.ServerSummaryDisabled, rows[3].ConfigurationSummary);
+        }
+
+        [Fact]
+        public async Task Roles_LdapGroupMapping_IsRequiredThenSaved()
+        {
+            var vm = await Load();
+            var role = vm.RoleStore.AddRole("operators");
+            role.SelectedMappingType = MappingType.LdapGroup;
+            ((LdapStringMappingViewModel)role.NewMapping).Name = "cn=x";
+            role.AddMappingCommand.Execute(null);
+            var mapping = (LdapStringMappingViewModel)role.Mappings.Single();
+            mapping.Name = "";
+            Assert.Equal(Resources.IssueMustProvideGroupMapping, vm.CommitIssueText);
+            mapping.Name = "cn=ops,dc=test";
+            await Save(vm);
+            Assert.Contains("r:operators:ldap-group:cn=ops,dc=test", File.ReadAllLines(Path.Combine(_root, "conf/.htroles")));
+        }
+
+        [Fact]
+        public async Task Privileges_SetAllToAdmins_IsSaved()
+        {
+            var vm = await Load();
+            vm.Applications.Single(a => a.Name == "app").SetAllToAdminsCommand.Execute(null);
+            await Save(vm);
+            Assert.Equal(new[] { "read:admins" }, File.ReadAllLines(Path.Combine(_root, "conf/htpriv.d/app.htpriv")));
+        }
+
+        [Fact]
+        public async Task Tls_SelfSigned_IsGeneratedAndSaved()
+        {
+            var vm = await Load();
+            vm.TlsSettings.Mode = TlsMode.SelfSigned;
+            await vm.TlsSettings.GenerateSelfSignedCertAsyncCommand.ExecuteAsync(false);
+            await Save(vm);
+            Assert.Contains("Define TLS_ENABLED", Conf);
+            Assert.DoesNotContain("Define TLS_CERTIFICATE_PATH \"\"", Conf);
+            Assert.DoesNotContain("Define TLS_KEY_PATH \"\"", Conf);
+            Assert.Matches("\"https\":\\s*\\{\\s*\"enabled\":\\s*true", Text("config/summary.json"));
+        }
+
+        [Fact]
+        public async Task Authentication_DomainAndLocal_AndAnApiKey()
+        {
+            var vm = await Load();
+            vm.AuthenticationSettings.WindowsMode = WindowsAuthnMode.DomainAndLocal;
+            var authn = (AuthenticationSettingsViewModel)vm.AuthenticationSettings;
+            authn.ApiKeyUser = "bob";
+            await authn.GenerateApiKeyAsyncCommand.ExecuteAsync(null);
+            Assert.False(string.IsNullOrEmpty(authn.GeneratedApiKey));
+            await Save(vm);
+            Assert.Equal(1, await ((AuthenticationSettingsViewModel)vm.AuthenticationSettings).CheckApiKeysAsync("bob"));
         }
     }
 }
