@@ -8,6 +8,8 @@ using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Properties;
 using NationalInstruments.Web.ServerConfiguration.ViewModels;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings;
+using NationalInstruments.Web.ServerConfiguration.ViewModels.Setup;
+using NationalInstruments.Web.ServerConfiguration.ViewModels.Setup.Preset;
 using NationalInstruments.Web.ServerConfiguration.ViewModels.Tls;
 using Xunit;
 using Cfg = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
@@ -197,6 +199,48 @@ namespace Security.Tests.ServerConfiguration
             Assert.False(string.IsNullOrEmpty(authn.GeneratedApiKey));
             await Save(vm);
             Assert.Equal(1, await ((AuthenticationSettingsViewModel)vm.AuthenticationSettings).CheckApiKeysAsync("bob"));
+        }
+
+        [Fact]
+        public async Task Wizard_HelpFlow_RecommendsSecureRemote_AndAPresetLeavesTheHelpPages()
+        {
+            var wizard = (await Load()).CreateSetupWizard(false);
+            var presets = (SelectPresetPageViewModel)wizard.Pages[0];
+            presets.Preset = PresetType.Help;
+            wizard.NextPageCommand.Execute(null);
+            ((ClientAccessPageViewModel)wizard.SelectedPage).SelectRemoteCommand.Execute(null);
+            ((NetworkTypePageViewModel)wizard.SelectedPage).SelectPrivateCommand.Execute(null);
+            ((DataProtectionPageViewModel)wizard.SelectedPage).SelectHttpsCommand.Execute(null);
+            Assert.Equal(PresetType.SecureRemote, ((PresetRecommendationPageViewModel)wizard.SelectedPage).Preset);
+
+            wizard.ChangeToPageCommand.Execute(presets);
+            presets.Preset = PresetType.SimpleLocal;
+            wizard.NextPageCommand.Execute(null);
+            Assert.IsNotType<ClientAccessPageViewModel>(wizard.SelectedPage);
+            Assert.Null(wizard.SelectedPage as PresetHelpPageViewModel);
+        }
+
+        [Fact]
+        public async Task Wizard_SimpleLocal_WritesTheConfigurationThenRestarts()
+        {
+            var wizard = (await Load()).CreateSetupWizard(false);
+            ((SelectPresetPageViewModel)wizard.Pages[0]).Preset = PresetType.SimpleLocal;
+            for (var step = 0; step < 20 && wizard.SelectedPage != wizard.Pages.Last(); step++)
+            {
+                if (wizard.SelectedPage is SelectAuthenticationPageViewModel providers)
+                {
+                    providers.AdminPassword = providers.ConfirmAdminPassword = "secret";
+                }
+
+                wizard.MoveToNextPage(false);
+            }
+
+            // The wizard enables the server and restarts it after writing; here the service is the dummy, whose
+            // control fails, so the files are written and the wizard stays open.
+            var error = await Assert.ThrowsAsync<InvalidOperationException>(() => wizard.FinishAsyncCommand.ExecuteAsync(null));
+            Assert.Equal(Resources.ServerControlUnavailableError, error.Message);
+            Assert.NotEqual(TestConfigurationFolder.Users[0], File.ReadAllLines(Path.Combine(_root, "conf/.htpasswd")).Single(l => l.StartsWith("admin:")));
+            Assert.Contains("Define SERVER_CONFIGURED", Conf);
         }
     }
 }
