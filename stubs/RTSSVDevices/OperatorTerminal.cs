@@ -21,7 +21,7 @@ namespace RTSSVDevices
         public void SendLine(string command) => Send(command + "\r");
 
         /// <summary>Waits up to timeoutMs for text to have been received.</summary>
-        public bool WaitFor(string text, int timeoutMs = 5000)
+        public bool WaitFor(string text, int timeoutMs = 30000)
         {
             var watch = Stopwatch.StartNew();
             while (!Received.Contains(text))

@@ -80,7 +80,7 @@ namespace RTSSVDevices
         public void Dispose()
         {
             stopped = true;
-            reader.Join();
+            reader.Join(5000);
             close(master);
         }
     }

@@ -112,16 +112,15 @@ namespace Security.Tests.MainControl
         [Fact]
         public void RedirectSerialPort_RelaysTerminalAndBoard_UntilEsc()
         {
+            SerialDevicesFixture.DiscardTerminalInput();
             board.RedirectSerialPort();
             devices.Terminal.SendLine("led 1");
-            SerialDevicesFixture.RaiseDataReceived(Globals.OutputPort);
-            SerialDevicesFixture.RaiseDataReceived(board.serialPort);
-            Assert.True(devices.Terminal.WaitFor("led 1\r\n1\r\n" + AuxBoardConsole.Prompt));
+            Assert.True(SerialDevicesFixture.PumpDataReceived(() => devices.Terminal.Received.Contains("led 1\r\n1\r\n" + AuxBoardConsole.Prompt),
+                Globals.OutputPort, board.serialPort));
             Assert.Equal(1, console.Power["led"]);
 
             devices.Terminal.Send("\u001b");
-            SerialDevicesFixture.RaiseDataReceived(Globals.OutputPort);
-            Assert.False(board.serialPortRedirected);
+            Assert.True(SerialDevicesFixture.PumpDataReceived(() => !board.serialPortRedirected, Globals.OutputPort));
         }
     }
 }

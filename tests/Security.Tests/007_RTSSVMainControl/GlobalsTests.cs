@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 using RTSSV_Main_Control;
 using Xunit;
 
@@ -34,6 +33,7 @@ namespace Security.Tests.MainControl
                 .Select(dir => Path.Combine(dir, "shutdown")).FirstOrDefault(File.Exists);
             Assert.True(fake != null && fake.Replace('\\', '/').EndsWith("007_RTSSVMainControl/fakebin/shutdown"), "the first shutdown on PATH is not the fake: " + fake);
             File.Delete("shutdown.args");
+            SerialDevicesFixture.DiscardTerminalInput();
 
             Globals.ListenForSerialPortCommands(true);
             try
@@ -46,17 +46,14 @@ namespace Security.Tests.MainControl
                 })
                 {
                     devices.Terminal.SendLine(command);
-                    SerialDevicesFixture.RaiseDataReceived(Globals.OutputPort);
-                    Assert.True(devices.WaitForLog(": " + status + "\n"), status);
+                    Assert.True(SerialDevicesFixture.PumpDataReceived(() => devices.Log.Contains(": " + status + "\n"), Globals.OutputPort), status);
                 }
-                for (int i = 0; i < 100 && !File.Exists("shutdown.args"); i++) Thread.Sleep(50);
-                Assert.Equal("/r /f /t 2", File.ReadAllText("shutdown.args").Trim());
+                Assert.Equal("/r /f /t 2", WrittenFile("shutdown.args"));
             }
             finally { Globals.ListenForSerialPortCommands(false); }
 
             devices.Terminal.SendLine("unheard");
-            SerialDevicesFixture.RaiseDataReceived(Globals.OutputPort);
-            Assert.True(Globals.OutputPort.BytesToRead > 0);
+            Assert.True(SerialDevicesFixture.PumpDataReceived(() => Globals.OutputPort.BytesToRead > 0, Globals.OutputPort));
             Assert.DoesNotContain("unheard", devices.Log);
             Globals.OutputPort.DiscardInBuffer();
         }
@@ -64,28 +61,38 @@ namespace Security.Tests.MainControl
         [Fact]
         public void OperatorConsole_ReadsLinesAndKeys_AndHandsCommandsToTheShell()
         {
-            Globals.OutputPort.DiscardInBuffer();
-            var input = Task.Run(Globals.GetSerialStringInput);
+            SerialDevicesFixture.DiscardTerminalInput();
+            string line = null;
+            var input = new Thread(() => line = Globals.GetSerialStringInput()) { IsBackground = true };
+            input.Start();
             devices.Terminal.Send("abc");
             Thread.Sleep(200);
             devices.Terminal.Send("def\r");
-            Assert.True(input.Wait(5000));
-            Assert.Equal("abcdef\r", input.Result);
+            Assert.True(SerialDevicesFixture.JoinOrAbort(input));
+            Assert.Equal("abcdef\r", line);
             Assert.True(devices.Terminal.WaitFor("abcdef\r"));
 
             devices.Terminal.Send("z");
-            for (int i = 0; i < 100 && Globals.OutputPort.BytesToRead == 0; i++) Thread.Sleep(20);
+            Assert.True(SerialDevicesFixture.WaitUntil(() => Globals.OutputPort.BytesToRead > 0));
             int key = -1;
             var waiting = new Thread(() => key = Globals.WaitForChar()) { IsBackground = true };
             waiting.Start();
-            for (int i = 0; i < 25 && waiting.IsAlive; i++) { devices.Terminal.Send("q"); waiting.Join(200); }
+            // WaitForChar drops what came before it: keep pressing until it has seen a key.
+            bool pressed = SerialDevicesFixture.WaitUntil(() => { devices.Terminal.Send("q"); return waiting.Join(200); });
+            if (!pressed) waiting.Abort();
             Assert.Equal('q', key);
-            Globals.OutputPort.DiscardInBuffer();
+            SerialDevicesFixture.DiscardTerminalInput();
 
             File.Delete("CMD.exe.args");
             Globals.SendOSCommand("x", false);
-            for (int i = 0; i < 100 && !File.Exists("CMD.exe.args"); i++) Thread.Sleep(50);
-            Assert.Equal("/C x", File.ReadAllText("CMD.exe.args").Trim());
+            Assert.Equal("/C x", WrittenFile("CMD.exe.args"));
+        }
+
+        /// <summary>The text a fake program wrote, once it has written its whole line.</summary>
+        private static string WrittenFile(string path)
+        {
+            Assert.True(SerialDevicesFixture.WaitUntil(() => File.Exists(path) && File.ReadAllText(path).EndsWith("\n")), path);
+            return File.ReadAllText(path).Trim();
         }
     }
 }

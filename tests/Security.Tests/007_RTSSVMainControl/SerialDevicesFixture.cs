@@ -23,25 +23,52 @@ namespace Security.Tests.MainControl
         public SerialDevicesFixture()
         {
             File.Delete("COM1");
-            Process.Start("ln", "-s " + Terminal.SlavePath + " COM1").WaitForExit();
+            Assert.True(Process.Start("ln", "-s " + Terminal.SlavePath + " COM1").WaitForExit(Timeout));
             RTSSV_Main_Control.Properties.Settings.Default["LogFileDirectory"] = LogDirectory;
             Assert.True(Globals.OutputPort.IsOpen);
+            // COM1's timeouts are infinite: a read with nothing waiting (ReadExisting included) would hang the run.
+            Globals.OutputPort.ReadTimeout = Globals.OutputPort.WriteTimeout = Timeout;
         }
+
+        /// <summary>Generous, for a loaded machine; every wait in the 007 tests is bounded by it.</summary>
+        public const int Timeout = 30000;
 
         public string Log => string.Concat(Directory.GetFiles(LogDirectory).Select(File.ReadAllText));
 
-        public bool WaitForLog(string text, int timeoutMs = 5000)
+        public bool WaitForLog(string text) => WaitUntil(() => Log.Contains(text));
+
+        public static bool WaitUntil(Func<bool> done)
         {
-            for (var watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < timeoutMs; Thread.Sleep(20))
-                if (Log.Contains(text)) return true;
+            for (var watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < Timeout; Thread.Sleep(20))
+                if (done()) return true;
+            return done();
+        }
+
+        /// <summary>Drops what earlier tests left on COM1, late bytes included.</summary>
+        public static void DiscardTerminalInput()
+        {
+            Thread.Sleep(200);
+            Globals.OutputPort.DiscardInBuffer();
+        }
+
+        /// <summary>Mono never raises DataReceived: raise it on each port whenever bytes are waiting there, until done.</summary>
+        public static bool PumpDataReceived(Func<bool> done, params SerialPort[] ports) => WaitUntil(() =>
+        {
+            foreach (var port in ports)
+                if (port.BytesToRead > 0) RaiseDataReceived(port);
+            return done();
+        });
+
+        /// <summary>The product's input loops spin until input comes: stop one that waits in vain, so a failure fails instead of hanging.</summary>
+        public static bool JoinOrAbort(Thread thread)
+        {
+            if (thread.Join(Timeout)) return true;
+            thread.Abort();
             return false;
         }
 
-        /// <summary>Mono never raises DataReceived: raise it once bytes are waiting.</summary>
-        public static void RaiseDataReceived(SerialPort port)
+        private static void RaiseDataReceived(SerialPort port)
         {
-            for (var watch = Stopwatch.StartNew(); port.BytesToRead == 0 && watch.ElapsedMilliseconds < 5000;) Thread.Sleep(20);
-            Thread.Sleep(100);
             var args = typeof(SerialDataReceivedEventArgs).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialData) }, null)
                 .Invoke(new object[] { SerialData.Chars });
             typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null)
@@ -56,6 +83,6 @@ namespace Security.Tests.MainControl
         }
     }
 
-    [CollectionDefinition("RTSSV serial devices")]
+    [CollectionDefinition("RTSSV serial devices", DisableParallelization = true)]
     public class SerialDevicesCollection : ICollectionFixture<SerialDevicesFixture> { }
 }
