@@ -23,6 +23,11 @@ namespace Security.Tests.MainControl
         public void Dispose()
         {
             Settings.Default["DoorLogicInverted"] = false;
+            if (board.serialPortRedirected) // a failed relay test must not leave its handlers on COM1
+            {
+                devices.Terminal.Send("\u001b");
+                SerialDevicesFixture.PumpDataReceived(() => !board.serialPortRedirected, Globals.OutputPort);
+            }
             board.serialPort?.Close();
             console.Dispose();
         }
