@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace SpinnakerNET.GenApi
 {
@@ -12,6 +13,22 @@ namespace SpinnakerNET.GenApi
             portHandle = (Spinnaker.GenApi.IPort*)Helper.NativeMethods.@new(24uL);
             Spinnaker.GenApi.IPort.Construct(portHandle, this);
             managed = true;
+        }
+
+        /// <summary>
+        /// Pins the managed buffer for the read or write of the pointer form.
+        /// </summary>
+        private protected static void Pinned(byte[] buffer, Action<IntPtr> access)
+        {
+            GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+            try
+            {
+                access(pin.AddrOfPinnedObject());
+            }
+            finally
+            {
+                pin.Free();
+            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace SpinnakerNET.GenApi.Helper
 {
@@ -22,28 +21,12 @@ namespace SpinnakerNET.GenApi.Helper
 
         public override void Read(long address, byte[] buffer)
         {
-            GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
-            try
-            {
-                Read(pin.AddrOfPinnedObject(), address, buffer.Length);
-            }
-            finally
-            {
-                pin.Free();
-            }
+            Pinned(buffer, p => Read(p, address, buffer.Length));
         }
 
         public override void Write(long address, byte[] buffer)
         {
-            GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
-            try
-            {
-                Write(pin.AddrOfPinnedObject(), address, buffer.Length);
-            }
-            finally
-            {
-                pin.Free();
-            }
+            Pinned(buffer, p => Write(p, address, buffer.Length));
         }
     }
 }
