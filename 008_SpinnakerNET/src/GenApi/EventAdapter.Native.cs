@@ -1,13 +1,16 @@
 using System;
+using Spinnaker;
+using Spinnaker.GenApi;
 
 namespace SpinnakerNET.GenApi
 {
     public abstract partial class EventAdapter
     {
         /// <summary>
-        /// Takes over a native adapter the subclass created (owned), attached to nodeMap.
+        /// Creates a native adapter for the camera kind (owned), attached to nodeMap.
         /// </summary>
-        protected EventAdapter(IntPtr handle, INodeMap nodeMap) : this(handle)
+        private protected unsafe EventAdapter(CameraKind kind, INodeMap nodeMap)
+            : this(NativeError.GenApi(() => new IntPtr(CEventAdapter.New(kind, ((NodeMap)nodeMap).Handle))))
         {
             managed = true;
             attachedNodeMap = nodeMap;

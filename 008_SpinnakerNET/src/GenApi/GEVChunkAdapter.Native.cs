@@ -1,6 +1,5 @@
 using System;
 using Spinnaker;
-using Spinnaker.GenApi;
 
 namespace SpinnakerNET.GenApi
 {
@@ -9,25 +8,13 @@ namespace SpinnakerNET.GenApi
         /// <summary>
         /// Creates a native GEV chunk adapter attached to the node map.
         /// </summary>
-        public GEVChunkAdapter(INodeMap nodeMap) : base(Create(nodeMap), nodeMap)
+        public GEVChunkAdapter(INodeMap nodeMap) : base(CameraKind.GEV, nodeMap)
         {
         }
 
-        private static unsafe IntPtr Create(INodeMap nodeMap)
+        public override void AttachChunk(IntPtr buffer, int length, out int numChunkPorts, out int numChunks, out int numAttachedChunks)
         {
-            return NativeError.GenApi(() => new IntPtr(CChunkAdapter.New(CameraKind.GEV, ((NodeMap)nodeMap).Handle)));
-        }
-
-        /// <summary>
-        /// Makes the attached map's chunk nodes read the chunk data of the buffer.
-        /// </summary>
-        public override unsafe void AttachChunk(IntPtr buffer, int length, out int numChunkPorts, out int numChunks, out int numAttachedChunks)
-        {
-            CheckStatus();
-            int[] counts = NativeError.GenApi(() => chunkAdapterHandle->AttachBuffer(buffer, length));
-            numChunkPorts = counts[0];
-            numChunks = counts[1];
-            numAttachedChunks = counts[2];
+            AttachNative(buffer, length, out numChunkPorts, out numChunks, out numAttachedChunks);
         }
 
         public override void AttachChunk(IntPtr buffer, int length)
@@ -36,13 +23,9 @@ namespace SpinnakerNET.GenApi
             AttachChunk(buffer, length, out numChunkPorts, out numChunks, out numAttachedChunks);
         }
 
-        /// <summary>
-        /// True when the buffer holds a valid GEV chunk layout.
-        /// </summary>
-        public override unsafe bool CheckChunkLayout(IntPtr buffer, int length)
+        public override bool CheckChunkLayout(IntPtr buffer, int length)
         {
-            CheckStatus();
-            return NativeError.GenApi(() => chunkAdapterHandle->CheckBufferLayout(buffer, length));
+            return CheckNative(buffer, length);
         }
 
         private void axx()

@@ -1,6 +1,5 @@
 using System;
 using Spinnaker;
-using Spinnaker.GenApi;
 
 namespace SpinnakerNET.GenApi
 {
@@ -9,13 +8,8 @@ namespace SpinnakerNET.GenApi
         /// <summary>
         /// Creates a native IIDC event adapter attached to the node map.
         /// </summary>
-        public IIDCEventAdapter(INodeMap nodeMap) : base(Create(nodeMap), nodeMap)
+        public IIDCEventAdapter(INodeMap nodeMap) : base(CameraKind.IIDC, nodeMap)
         {
-        }
-
-        private static unsafe IntPtr Create(INodeMap nodeMap)
-        {
-            return NativeError.GenApi(() => new IntPtr(CEventAdapter.New(CameraKind.IIDC, ((NodeMap)nodeMap).Handle)));
         }
 
         /// <summary>
