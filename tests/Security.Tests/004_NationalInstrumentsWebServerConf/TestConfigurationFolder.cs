@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using NationalInstruments.Web.ServerConfiguration.Models;
+using Configuration = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
 
 namespace Security.Tests.ServerConfiguration
 {
@@ -69,28 +70,9 @@ namespace Security.Tests.ServerConfiguration
         }
 
         /// <summary>
-        /// The paths <c>ServerConfiguration</c> derives from a base path (until it compiles).
+        /// The paths <c>ServerConfiguration</c> derives from a base path.
         /// </summary>
-        public static AppPaths Paths(string root)
-        {
-            var conf = Path.Combine(root, "conf");
-            var config = Path.Combine(root, "config");
-            return new AppPaths
-            {
-                AppSettingsStoreDir = Path.Combine(conf, "conf.d"),
-                CertStoreDir = Path.Combine(root, "certs"),
-                ConfigurationSummaryStore = Path.Combine(config, "summary.json"),
-                DataStore = Path.Combine(root, "data", "data.sqlite"),
-                KeyStoreDir = Path.Combine(root, "certs", "keys"),
-                PrivStoreDir = Path.Combine(conf, "htpriv.d"),
-                RoleStore = Path.Combine(conf, ".htroles"),
-                SystemLinkAdminsRoleStore = Path.Combine(config, "systemlink-security-admins.json"),
-                RootCertificateStore = Path.Combine(config, "root.cer"),
-                SettingsStoreDir = Path.Combine(conf, "defines.d"),
-                ServerDir = root,
-                UserStore = Path.Combine(conf, ".htpasswd"),
-            };
-        }
+        public static AppPaths Paths(string root) => new Configuration(root).Paths;
 
         /// <summary>
         /// Writes a file and its .defaults sibling with the same lines.
