@@ -17,8 +17,6 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
 
         bool IsDisabled { get; }
 
-        bool HasPrivilegeDefinitions { get; }
-
         IEnumerable<Privilege> Privileges { get; }
     }
 }
