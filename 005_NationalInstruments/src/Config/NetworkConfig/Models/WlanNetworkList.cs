@@ -49,16 +49,6 @@ namespace NationalInstruments.Config.NetworkConfig.Models
 
         public List<WlanNetwork> Networks { get; private set; }
 
-        public IEnumerable<WlanNetwork> Available
-        {
-            get { return Networks.Where(n => n.Source == NetworkIDSource.Available); }
-        }
-
-        public IEnumerable<WlanNetwork> Saved
-        {
-            get { return Networks.Where(n => n.Source == NetworkIDSource.Saved); }
-        }
-
         public WlanNetwork Find(string ssid)
         {
             return Networks.FirstOrDefault(n => n.SSID == ssid);
