@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Reflection;
 using NationalInstruments.Config.TimeConfig;
 using NationalInstruments.Config.TimeConfig.Models;
 using NationalInstruments.Internal.MAX.Interop;
@@ -26,9 +24,7 @@ namespace Security.Tests.TimeConfig
         // As TimeSettingsViewFactory.CreateView builds it, then as CheckPermissions runs it.
         static TimeSettingsModel Load(SystemItemStore store, out int? result)
         {
-            var export = typeof(TimeSettingsViewFactory).GetCustomAttributesData()
-                .Single(a => a.AttributeType == typeof(ExportViewFactoryAttribute));
-            var model = new TimeSettingsModel(new UIItem(store, new Guid((string)export.ConstructorArguments[0].Value)));
+            var model = new TimeSettingsModel(new UIItem(store, new Guid(TimeSettingsViewFactory.ViewId)));
             int? code = null;
             model.RevertCompleted += (s, e) => code = e.ResultCode;
             model.OnPermissionsChanged();
