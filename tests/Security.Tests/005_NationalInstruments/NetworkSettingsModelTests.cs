@@ -183,7 +183,7 @@ namespace Security.Tests.NetworkConfig
                 Assert.Equal(new[] { "c1", "c2" }, certificate.Choices.Select(c => c.ID));
                 Assert.Equal("c2", ((NationalInstruments.Config.NetworkConfig.Certificates.Models.Certificate)certificate.Value).ID);
                 certificate.Value = certificate.Choices[0];
-                Assert.Equal("c1", wlan0.Bag.GetProperty(new AttributeTag(0x0D142000)));
+                Assert.Equal("c1", wlan0.Bag.GetProperty(NetworkAttribute.WlanClientCertificate));
                 Assert.True(wlan0.IsDirty);
             }
         }
