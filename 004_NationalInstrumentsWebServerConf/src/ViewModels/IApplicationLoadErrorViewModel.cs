@@ -13,8 +13,6 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
         bool? DialogResult { get; }
 
-        bool HasReport { get; }
-
         string ReportText { get; }
 
         IAsyncCommand RepairConfigurationAsyncCommand { get; }

@@ -45,11 +45,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
         bool HasConfiguredPrivileges { get; }
 
-        bool ShowStatusBar { get; }
-
         bool IsModelChanged { get; }
-
-        bool IsCommitting { get; }
 
         bool IsServerConfigured { get; }
 

@@ -13,11 +13,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
     {
         ICommand AddRoleCommand { get; }
 
-        bool IsEditingMultiplePrivileges { get; }
-
         string NewRoleName { get; set; }
-
-        int PrivilegeCount { get; }
 
         ReadOnlyObservableSortedList<IRoleViewModel, PrincipalViewModel> Roles { get; }
 

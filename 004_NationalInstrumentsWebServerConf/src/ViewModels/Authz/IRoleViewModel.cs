@@ -33,8 +33,6 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
 
         bool IsEditingDescription { get; set; }
 
-        bool IsRemovable { get; }
-
         bool IsShowingMappings { get; set; }
 
         IReadOnlyList<IRoleMappingViewModel> Mappings { get; }

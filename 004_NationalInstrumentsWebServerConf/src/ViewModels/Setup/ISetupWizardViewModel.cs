@@ -14,8 +14,6 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
 
         bool? DialogResult { get; }
 
-        bool IsExitingOnCancel { get; }
-
         IReadOnlyList<IPageViewModel> Pages { get; }
 
         SetupResult Result { get; }
