@@ -49,6 +49,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
                 Description = ex.Message;
                 Details = inner.Message;
+                CopyErrorCommand = new RelayCommand(DoCopyError);
             }
 
             public string Description { get; }
@@ -71,10 +72,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
             public ICommand BrowseToFileCommand => null;
 
-            /// <summary>
-            /// A new command is created on each read of this property.
-            /// </summary>
-            public ICommand CopyErrorCommand => new RelayCommand(DoCopyError);
+            public ICommand CopyErrorCommand { get; }
 
             private void DoCopyError()
             {
