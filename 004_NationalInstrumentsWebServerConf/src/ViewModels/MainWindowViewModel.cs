@@ -559,9 +559,11 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
                     CommitIssueText = Resources.IssueMustSetLdapUrl;
                     break;
                 case CommitIssue.MustProvideUserMapping:
+                case CommitIssue.MustProvideLdapUserMapping:
                     CommitIssueText = Resources.IssueMustProvideUserMapping;
                     break;
                 case CommitIssue.MustProvideGroupMapping:
+                case CommitIssue.MustProvideLdapGroupMapping:
                     CommitIssueText = Resources.IssueMustProvideGroupMapping;
                     break;
                 case CommitIssue.InvalidLdapAttributeName:

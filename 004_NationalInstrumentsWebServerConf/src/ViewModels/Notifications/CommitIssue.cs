@@ -10,12 +10,12 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Notifications
         MustSetLdapUrl,
         MustProvideUserMapping,
         MustProvideGroupMapping,
+        MustProvideLdapUserMapping,
+        MustProvideLdapGroupMapping,
         InvalidLdapAttributeName,
         MustGenerateCertificate,
         MustInstallCertificate,
         MustEnterAtLeastOneOrigin,
-        InvalidPreferredHostName,
-        MustProvideLdapUserMapping = MustProvideUserMapping,
-        MustProvideLdapGroupMapping = MustProvideGroupMapping
+        InvalidPreferredHostName
     }
 }
