@@ -67,7 +67,7 @@ namespace NationalInstruments.Web.ServerConfiguration
                 }
             }
 
-            if (!viewModel.IsServerConfigured && new SetupWizardWindow(viewModel.CreateSetupWizard(exitingOnCancel: true)).ShowDialog() != true)
+            if (!viewModel.IsServerConfigured && !configuration.IsReadOnly && new SetupWizardWindow(viewModel.CreateSetupWizard(exitingOnCancel: true)).ShowDialog() != true)
             {
                 return 1;
             }

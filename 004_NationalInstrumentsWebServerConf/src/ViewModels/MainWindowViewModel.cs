@@ -673,7 +673,11 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
             }
 
             // This way, if provider was disabled while loading we won't trample it, but a true value would still propagate
-            IsServerConfigured |= _authenticationSettings.HasProviderEnabled;
+            // A read-only store refuses the flag, so a read-only load leaves it as stored.
+            if (!_model.IsReadOnly)
+            {
+                IsServerConfigured |= _authenticationSettings.HasProviderEnabled;
+            }
             ShowServerDisabled = !ServerControl.IsServerEnabled;
 
             LoadErrors = new LoadErrorsViewModel(loadErrors, configExists: !IsServerConfigured);

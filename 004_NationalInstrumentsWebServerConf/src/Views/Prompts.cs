@@ -27,7 +27,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
         {
             foreach (var token in new[] { MainViewModelMessages.Token, AuthenticationSettingsViewModelMessages.Token, RoleStoreMessages.Token, TlsSettingsMessages.Token, ReplaceCertificateMessages.Token })
             {
-                messenger.Register<MessageBase>(this, token, true, OnMessage);
+                messenger.Register<MessageBase>(this, token, true, OnMessage, keepTargetAlive: true);
             }
         }
 

@@ -1,10 +1,14 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using Xunit;
 using Configuration = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
 
 namespace Security.Tests.ServerConfiguration
 {
+    [Collection(nameof(ViewModelTests))]
     public class ServerConfigurationTests
     {
         [Fact]
@@ -17,6 +21,20 @@ namespace Security.Tests.ServerConfiguration
                 var path = (string)property.GetValue(paths);
                 Assert.True(Path.IsPathRooted(path) && path.StartsWith(full), property.Name + ": " + path);
             }
+        }
+
+        [Fact]
+        public async Task ReadOnlyLoad_OfTheDefaults_ChangesNoFile()
+        {
+            var root = await AppModelTests.CompleteFolder();
+            var files = Directory.GetFiles(root, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllBytes);
+            using (var configuration = new Configuration(root, readOnly: true))
+            {
+                Assert.False(configuration.Load().IsServerConfigured);
+            }
+
+            Assert.Equal(files.Keys.OrderBy(f => f), Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f));
+            Assert.All(files, f => Assert.Equal(f.Value, File.ReadAllBytes(f.Key)));
         }
     }
 }

@@ -112,8 +112,12 @@ namespace Security.Tests.ServerConfiguration
         {
             var vm = await Load();
             var remote = vm.RemoteSettings;
+            remote.AreRemoteConnectionsAllowed = true;
             remote.CurrentServerHost = "bad_host";
             Assert.Equal(Resources.PreferredHostNameUnderscoresError, remote.GetErrors(nameof(remote.CurrentServerHost)).Cast<string>().Single());
+            Assert.Equal(Resources.IssueInvalidHostName, vm.CommitIssueText);
+            remote.CurrentServerHost = "two words";
+            Assert.Equal(Resources.PreferredHostNameInvalidError, remote.GetErrors(nameof(remote.CurrentServerHost)).Cast<string>().Single());
             Assert.Equal(Resources.IssueInvalidHostName, vm.CommitIssueText);
             remote.CurrentServerHost = "host.test";
             Assert.False(remote.HasErrors);
@@ -131,6 +135,11 @@ namespace Security.Tests.ServerConfiguration
             Assert.Matches("\"server\":\\s*\\{\\s*\"enabled\":\\s*true", Text("config/summary.json"));
             var error = await Assert.ThrowsAsync<InvalidOperationException>(() => vm.ServerControl.StartServerCommand.ExecuteAsync(null));
             Assert.Equal(Resources.ServerControlUnavailableError, error.Message);
+            // The missing name is refused before a controller is built: Mono's finalizer would dispose a half-built
+            // one and end the process (the test host's legacy exception policy hides that, hence the exception's type).
+            Assert.IsType<ArgumentNullException>(error.InnerException.InnerException);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         [Fact]

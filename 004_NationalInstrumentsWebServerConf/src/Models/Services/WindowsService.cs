@@ -50,7 +50,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Services
 
         public WindowsService(string serviceName, IConfigurationSummaryStore summary)
         {
-            _controller = new ServiceController(serviceName);
+            // Thrown before the controller is built: Mono finalizes a half-built ServiceController,
+            // and its Dispose then throws on the finalizer thread, which ends the process.
+            _controller = new ServiceController(serviceName ?? throw new ArgumentNullException(nameof(serviceName)));
             _summary = summary;
         }
 

@@ -830,7 +830,9 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
                 ? _remoteStore.CustomServerHost
                 : null;
 
-            if (string.IsNullOrEmpty(host))
+            // A host that fails the preferred-host check (refused through its commit issue) is not
+            // built into the URI either.
+            if (string.IsNullOrEmpty(host) || UriHelpers.ValidatePreferredHostName(host) != null)
             {
                 // RecommendedServerHosts always holds at least one entry, "localhost" at worst, so
                 // index 0 is safe once UpdateServerName has run.
