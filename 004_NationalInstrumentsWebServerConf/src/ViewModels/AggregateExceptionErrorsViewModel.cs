@@ -49,7 +49,6 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
                 Description = ex.Message;
                 Details = inner.Message;
-                CopyErrorCommand = new RelayCommand(DoCopyError);
             }
 
             public string Description { get; }
@@ -72,7 +71,10 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
             public ICommand BrowseToFileCommand => null;
 
-            public ICommand CopyErrorCommand { get; }
+            /// <summary>
+            /// A new command is created on each read of this property.
+            /// </summary>
+            public ICommand CopyErrorCommand => new RelayCommand(DoCopyError);
 
             private void DoCopyError()
             {

@@ -75,26 +75,26 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
 
         public string ConfirmPassword { get; set; }
 
-        public System.Windows.Input.ICommand OpenOldCertificatePathCommand { get; }
+        /// <summary>
+        /// Each read builds a fresh command, so a view that binds once keeps that instance, and its
+        /// CanExecute is not re-raised when Mode or Password change.
+        /// </summary>
+        public System.Windows.Input.ICommand OpenOldCertificatePathCommand => new RelayCommand(DoOpenOldPath);
 
         /// <summary>
         /// Viewing is only enabled when the certificate carries a message to send; the null
         /// certificate may have none.
         /// </summary>
-        public System.Windows.Input.ICommand ViewOldCertificateCommand { get; }
+        public System.Windows.Input.ICommand ViewOldCertificateCommand => new RelayCommand((() => DoViewCertificate(_oldCert)), () => _oldCert.ViewMessage != null);
 
-        public System.Windows.Input.ICommand ViewNewCertificateCommand { get; }
+        public System.Windows.Input.ICommand ViewNewCertificateCommand => new RelayCommand((() => DoViewCertificate(_newCert)), () => _newCert.ViewMessage != null);
 
-        public System.Windows.Input.ICommand AcceptCertificateCommand { get; }
+        public System.Windows.Input.ICommand AcceptCertificateCommand => new RelayCommand(DoAcceptCertificate, CanAcceptCertificate);
 
         public ReplaceCertificateViewModel(Certificate oldCert, Certificate newCert, bool exportOnly = false)
         {
             _oldCert = oldCert;
             _newCert = newCert;
-            OpenOldCertificatePathCommand = new RelayCommand(DoOpenOldPath);
-            ViewOldCertificateCommand = new RelayCommand((() => DoViewCertificate(_oldCert)), () => _oldCert.ViewMessage != null);
-            ViewNewCertificateCommand = new RelayCommand((() => DoViewCertificate(_newCert)), () => _newCert.ViewMessage != null);
-            AcceptCertificateCommand = new RelayCommand(DoAcceptCertificate, CanAcceptCertificate);
             IsExportOnly = exportOnly;
             // Export-only takes precedence; otherwise a new certificate with a path means
             // replacement and one without a path means removal.

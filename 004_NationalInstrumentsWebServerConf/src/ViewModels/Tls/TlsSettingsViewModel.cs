@@ -675,25 +675,33 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
             }
         }
 
-        public ICommand DeletePendingCsrCommand { get; }
+        public ICommand DeletePendingCsrCommand => new RelayCommand(DoDeletePendingCsr);
 
-        public ICommand ResetHttpPortCommand { get; }
+        public ICommand ResetHttpPortCommand => new RelayCommand(DoResetHttpPort);
 
-        public ICommand ResetHttpsPortCommand { get; }
+        public ICommand ResetHttpsPortCommand => new RelayCommand(DoResetHttpsPort);
 
-        public ICommand ResetSelfSignedNamesCommand { get; }
+        public ICommand ResetSelfSignedNamesCommand => new RelayCommand<DetectedNameTypes>(DoResetSelfSignedNames);
 
-        public ICommand ViewPendingCsrCommand { get; }
+        public ICommand ViewPendingCsrCommand => new RelayCommand(
+            () => DoViewCertificate(_pendingCsr),
+            () => _pendingCsr.ViewMessage != null);
 
-        public ICommand ViewCertificateCommand { get; }
+        public ICommand ViewCertificateCommand => new RelayCommand(
+            () => DoViewCertificate(_cert),
+            () => _cert.ViewMessage != null);
 
-        public ICommand ViewInstallingCertCommand { get; }
+        public ICommand ViewInstallingCertCommand => new RelayCommand(
+                () => DoViewCertificate(_installingCert),
+                () => _installingCert.ViewMessage != null);
 
-        public ICommand ViewInstallingCsrCommand { get; }
+        public ICommand ViewInstallingCsrCommand => new RelayCommand(
+                () => DoViewCertificate(_signedCsrCert),
+                () => _signedCsrCert.ViewMessage != null);
 
-        public ICommand ViewErrorDetailsCommand { get; }
+        public ICommand ViewErrorDetailsCommand => new RelayCommand<AggregateException>(DoViewError);
 
-        public ICommand UninstallCertificateCommand { get; }
+        public ICommand UninstallCertificateCommand => new RelayCommand(UninstallCertificate, () => HasCertSelected);
 
         public IAsyncCommand CertificateOperationAsyncCommand { get; }
 
@@ -731,24 +739,6 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
             _trustSelfSigned = true;
             SelfSignedNames = new GrowableObservableCollection(_detectedServerNames.Select(n => n.Value));
 
-            DeletePendingCsrCommand = new RelayCommand(DoDeletePendingCsr);
-            ResetHttpPortCommand = new RelayCommand(DoResetHttpPort);
-            ResetHttpsPortCommand = new RelayCommand(DoResetHttpsPort);
-            ResetSelfSignedNamesCommand = new RelayCommand<DetectedNameTypes>(DoResetSelfSignedNames);
-            ViewPendingCsrCommand = new RelayCommand(
-                () => DoViewCertificate(_pendingCsr),
-                () => _pendingCsr.ViewMessage != null);
-            ViewCertificateCommand = new RelayCommand(
-                () => DoViewCertificate(_cert),
-                () => _cert.ViewMessage != null);
-            ViewInstallingCertCommand = new RelayCommand(
-                () => DoViewCertificate(_installingCert),
-                () => _installingCert.ViewMessage != null);
-            ViewInstallingCsrCommand = new RelayCommand(
-                () => DoViewCertificate(_signedCsrCert),
-                () => _signedCsrCert.ViewMessage != null);
-            ViewErrorDetailsCommand = new RelayCommand<AggregateException>(DoViewError);
-            UninstallCertificateCommand = new RelayCommand(UninstallCertificate, () => HasCertSelected);
             CertificateOperationAsyncCommand = new AsyncRelayCommand<CertificateOperation>(DoCertificateOperationAsync,
                 CanPerformCertificateOperation);
             GenerateCsrAsyncCommand = new AsyncRelayCommand(DoGenerateCsrAsync,
