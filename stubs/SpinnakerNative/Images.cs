@@ -172,30 +172,22 @@ namespace Spinnaker
         }
     }
 
-    /// <summary>Per-channel image statistics; a new object is all zero.</summary>
-    internal sealed class SimStatistics
-    {
-        public readonly uint[,] Ranges = new uint[4, 5];
-        public readonly float[] Means = new float[4];
-        public readonly int[][] Histograms = Enumerable.Range(0, 4).Select(i => new int[256]).ToArray();
-    }
-
+    /// <summary>Per-channel image statistics; nothing here computes them, so every value is zero.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     internal unsafe struct ImageStatistics
     {
         private long id;
-        private SimStatistics S { get { fixed (ImageStatistics* p = &this) return Registry.Get<SimStatistics>(p); } }
 
-        public static ImageStatistics* New() { return Registry.New<ImageStatistics>(new SimStatistics(), 8); }
+        public static ImageStatistics* New() { return Registry.New<ImageStatistics>(new object(), 8); }
 
-        public void GetRange(StatisticsChannel c, out uint min, out uint max) { min = S.Ranges[(int)c, 0]; max = S.Ranges[(int)c, 1]; }
-        public void GetPixelValueRange(StatisticsChannel c, out uint min, out uint max) { min = S.Ranges[(int)c, 2]; max = S.Ranges[(int)c, 3]; }
-        public uint GetNumPixelValues(StatisticsChannel c) { return S.Ranges[(int)c, 4]; }
-        public float GetMean(StatisticsChannel c) { return S.Means[(int)c]; }
+        public void GetRange(StatisticsChannel c, out uint min, out uint max) { min = max = 0; }
+        public void GetPixelValueRange(StatisticsChannel c, out uint min, out uint max) { min = max = 0; }
+        public uint GetNumPixelValues(StatisticsChannel c) { return 0; }
+        public float GetMean(StatisticsChannel c) { return 0; }
 
         public void GetHistogram(StatisticsChannel c, int[] histogram)
         {
-            Array.Copy(S.Histograms[(int)c], histogram, Math.Min(histogram.Length, 256));
+            Array.Clear(histogram, 0, Math.Min(histogram.Length, 256));
         }
     }
 

@@ -141,17 +141,12 @@ namespace TargetWebService
                 new XAttribute("type", c.Type),
                 new XAttribute("notBefore", XmlConvert.ToString(c.NotBefore, XmlDateTimeSerializationMode.Utc)),
                 new XAttribute("notAfter", XmlConvert.ToString(c.NotAfter, XmlDateTimeSerializationMode.Utc)),
-                new XAttribute("version", 3),
+                new XAttribute("version", c.Version),
                 new XAttribute("serialNumber", c.SerialNumber ?? c.ID),
-                new XAttribute("signatureType", "sha256RSA"),
+                c.SignatureType == null ? null : new XAttribute("signatureType", c.SignatureType),
                 new XAttribute("builtIn", c.BuiltIn ? "yes" : "no"),
-                Name("subject", c.SubjectCN, c.SubjectO),
-                Name("issuer", c.IssuerCN, c.IssuerO))));
-        }
-
-        private static XElement Name(string element, string cn, string o)
-        {
-            return new XElement(element, new XElement("cn", cn), o == null ? null : new XElement("o", o));
+                new XElement("subject", new XElement("cn", c.SubjectCN)),
+                new XElement("issuer", new XElement("cn", c.IssuerCN)))));
         }
 
         private int Upload(string contentType, byte[] body)
@@ -201,7 +196,9 @@ namespace TargetWebService
                 IssuerCN = certificate.GetNameInfo(X509NameType.SimpleName, true),
                 NotBefore = certificate.NotBefore.ToUniversalTime(),
                 NotAfter = certificate.NotAfter.ToUniversalTime(),
-                SerialNumber = certificate.SerialNumber
+                SerialNumber = certificate.SerialNumber,
+                Version = certificate.Version,
+                SignatureType = certificate.SignatureAlgorithm.FriendlyName
             });
             return 0;
         }

@@ -20,11 +20,7 @@ namespace NationalInstruments.Internal.MAX.Interop
 
         public string TargetHost { get; set; }
 
-        public bool LegacyLocking { get; set; }
-
         public bool ViewIsDirty { get; set; }
-
-        public bool ViewIsValid { get; set; }
 
         public string HelpPath { get; set; }
 

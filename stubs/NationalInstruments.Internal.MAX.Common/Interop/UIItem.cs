@@ -51,7 +51,6 @@ namespace NationalInstruments.Internal.MAX.Interop
 
         public void SetViewIsValid(bool isValid)
         {
-            _store.ViewIsValid = isValid;
         }
 
         public bool IsRefreshInProgress()
@@ -76,7 +75,7 @@ namespace NationalInstruments.Internal.MAX.Interop
 
         public bool SupportsLegacyLocking()
         {
-            return _store.LegacyLocking;
+            return false;
         }
 
         public void UpdateContextHelp(string helpPath)

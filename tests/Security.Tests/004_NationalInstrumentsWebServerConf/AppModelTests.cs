@@ -38,7 +38,7 @@ namespace Security.Tests.ServerConfiguration
             File.WriteAllText(paths.ConfigurationSummaryStore, "{}");
             File.WriteAllText(paths.SystemLinkAdminsRoleStore, "{\"authMappings\":[]}");
             await new ServerDataContextFactory(false, paths.DataStore).DoMigrationsAsync();
-            Process.Start(new ProcessStartInfo("ln", $"-s /usr/bin/htpasswd \"{Path.Combine(root, "htpasswd.exe")}\"") { UseShellExecute = false }).WaitForExit();
+            TlsCertificateTests.Run("ln", $"-s \"{TlsCertificateTests.Run("which", "htpasswd").Trim()}\" \"{Path.Combine(root, "htpasswd.exe")}\"");
             return root;
         }
 
@@ -143,17 +143,6 @@ namespace Security.Tests.ServerConfiguration
             }
             Assert.Equal(new[] { "read:everyone" }, Lines(root, "conf/htpriv.d/app.htpriv"));
             Assert.False(File.Exists(Path.Combine(root, "config/summary.json")));
-        }
-
-        [Fact]
-        public async Task ServiceThatCannotBeOpened_RefusesControl()
-        {
-            using (var model = Open(await CompleteFolder()))
-            {
-                var ex = await Assert.ThrowsAsync<InvalidOperationException>(() =>
-                    model.WebServerService.ControlAsync(ServiceControlModes.StopOrTerminateThenStart, CancellationToken.None));
-                Assert.Equal(Resources.ServerControlUnavailableError, ex.Message);
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using NationalInstruments.Web.ServerConfiguration.Models;
@@ -21,7 +20,7 @@ namespace Security.Tests.ServerConfiguration
             Directory.CreateDirectory(this["conf/htpriv.d"]);
             Directory.CreateDirectory(this["conf/conf.d"]);
             Directory.CreateDirectory(this["config"]);
-            Process.Start(new ProcessStartInfo("ln", $"-s /usr/bin/htpasswd \"{this["htpasswd.exe"]}\"") { UseShellExecute = false }).WaitForExit();
+            TlsCertificateTests.Run("ln", $"-s \"{TlsCertificateTests.Run("which", "htpasswd").Trim()}\" \"{this["htpasswd.exe"]}\"");
         }
 
         public string Root { get; }

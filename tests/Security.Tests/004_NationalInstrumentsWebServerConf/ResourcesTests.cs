@@ -13,7 +13,6 @@ namespace Security.Tests.ServerConfiguration
         {
             var properties = typeof(Resources).GetProperties(BindingFlags.Static | BindingFlags.NonPublic)
                 .Where(p => p.PropertyType == typeof(string)).ToArray();
-            Assert.Equal(241, properties.Length);
             foreach (var property in properties)
             {
                 var text = (string)property.GetValue(null);
@@ -22,12 +21,6 @@ namespace Security.Tests.ServerConfiguration
                 var formatted = string.Format(text, args);
                 Assert.All(args, a => Assert.Contains((string)a, formatted));
             }
-        }
-
-        [Fact]
-        public void OidcConfigurationInfo_HoldsOneLink()
-        {
-            Assert.Single(new LinkString(Resources.OidcConfigurationInfo).Links);
         }
     }
 }

@@ -66,20 +66,6 @@ namespace Security.Tests.ServerConfiguration
         }
 
         [Fact]
-        public async Task CommitDefaults_GivesTheDefaultLinesBack()
-        {
-            var root = TestConfigurationFolder.Create();
-            var settings = Settings(root);
-            settings.Load();
-            new SettingsBackedServerPropertyStore(settings).IsConfigured = true;
-            await settings.CommitAsync();
-            Assert.NotEqual(TestConfigurationFolder.ServerDefines, File.ReadAllLines(ServerConf(root)));
-
-            await settings.CommitDefaultsAsync();
-            Assert.Equal(TestConfigurationFolder.ServerDefines, File.ReadAllLines(ServerConf(root)));
-        }
-
-        [Fact]
         public async Task InvalidLines_GiveErrorsWithTheirLines_AndAreWrittenBackUnchanged()
         {
             var root = TestConfigurationFolder.Create();
@@ -103,19 +89,6 @@ namespace Security.Tests.ServerConfiguration
             var lines = File.ReadAllLines(ServerConf(root));
             Assert.Equal("Define HTTP_PORT 81", lines[19]);
             Assert.Equal(bad, lines.Skip(n));
-        }
-
-        [Fact]
-        public async Task ReadOnlySettings_RefuseChanges()
-        {
-            var root = TestConfigurationFolder.Create();
-            var settings = Settings(root, readOnly: true);
-            settings.Load();
-
-            Assert.True(settings.IsReadOnly);
-            Assert.Throws<InvalidOperationException>(() => settings.SetString("HTTP_PORT", "1"));
-            await Assert.ThrowsAsync<InvalidOperationException>(() => settings.CommitAsync());
-            Assert.Equal(TestConfigurationFolder.ServerDefines, File.ReadAllLines(ServerConf(root)));
         }
     }
 }

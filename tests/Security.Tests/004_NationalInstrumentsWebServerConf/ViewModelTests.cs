@@ -189,6 +189,7 @@ namespace Security.Tests.ServerConfiguration
         {
             var vm = await Load();
             vm.TlsSettings.Mode = TlsMode.SelfSigned;
+            ((TlsSettingsViewModel)vm.TlsSettings).ShouldTrustSelfSigned = false;
             await vm.TlsSettings.GenerateSelfSignedCertAsyncCommand.ExecuteAsync(false);
             await Save(vm);
             Assert.Contains("Define TLS_ENABLED", Conf);

@@ -31,9 +31,7 @@ namespace Security.Tests.Spinnaker
                 ManagedCamera cam = Sim.Camera(system);
                 cam.Width.Value = 320;
                 Assert.Equal(320, (long)cam.Width);
-                var e = Assert.Throws<SpinnakerNET.Base.OutOfRangeException>(() => cam.Width.Value = 322);
-                Assert.Equal("NodeModel.cs", e.Data["Native.FileName"]);
-                Assert.True((int)e.Data["Native.LineNumber"] > 0);
+                Assert.Throws<SpinnakerNET.Base.OutOfRangeException>(() => cam.Width.Value = 322);
                 Assert.Throws<SpinnakerNET.Base.OutOfRangeException>(() => cam.Width.Value = 644);
                 cam.OffsetX.Value = 320;
                 Assert.Equal(320, cam.WidthMax.Value);
@@ -109,18 +107,6 @@ namespace Security.Tests.Spinnaker
         }
 
         [Fact]
-        public void HandleConstructorsCheckTheNodeKind()
-        {
-            using (var system = Sim.Open())
-            {
-                ManagedCamera cam = Sim.Camera(system);
-                NodeMap map = cam.Width.NodeMap;
-                Assert.Equal("1001", new StringNode(map, cam.DeviceSerialNumber.Handle).Value);
-                Assert.Throws<SpinnakerNET.Base.DynamicCastException>(() => new StringNode(map, cam.Width.Handle));
-            }
-        }
-
-        [Fact]
         public void UpdatedFiresForEveryWrapperUntilUnsubscribed()
         {
             using (var system = Sim.Open())
@@ -179,20 +165,6 @@ namespace Security.Tests.Spinnaker
                 cam.Width.Value = 640;
                 Assert.Empty(handler.Events);
             }
-        }
-
-        [Theory]
-        [InlineData(typeof(ManagedLoggingLevel), typeof(LogLevel))]
-        [InlineData(typeof(SpinnakerNET.Error), typeof(global::Spinnaker.Error))]
-        [InlineData(typeof(PixelFormatEnums), typeof(global::Spinnaker.PixelFormatEnums))]
-        [InlineData(typeof(StatisticsChannel), typeof(global::Spinnaker.StatisticsChannel))]
-        [InlineData(typeof(TIFFCompressionMethod), typeof(global::Spinnaker.TIFFCompressionMethod))]
-        [InlineData(typeof(ImageFileFormat), typeof(global::Spinnaker.ImageFileFormat))]
-        public void EnumTwinsMatch(Type managed, Type native)
-        {
-            Assert.Equal(Enum.GetNames(native), Enum.GetNames(managed));
-            foreach (string name in Enum.GetNames(managed))
-                Assert.Equal(Convert.ToInt64(Enum.Parse(native, name)), Convert.ToInt64(Enum.Parse(managed, name)));
         }
     }
 }

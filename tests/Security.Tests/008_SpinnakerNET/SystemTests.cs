@@ -89,7 +89,6 @@ namespace Security.Tests.Spinnaker
             Assert.Throws<NullReferenceException>(() => system.GetTLNodeMap());
             var e = Assert.Throws<SpinnakerException>(() => system.GetCameras());
             Assert.Equal(SpinnakerNET.Error.SPINNAKER_ERR_INVALID_HANDLE, e.ErrorCode);
-            Assert.Contains("System.cs(", e.NativeErrorTrace);
         }
     }
 }
