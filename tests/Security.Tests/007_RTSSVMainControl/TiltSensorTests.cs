@@ -1,3 +1,4 @@
+using System.Linq;
 using RTSSV_Main_Control;
 using RTSSVDevices;
 using Xunit;
@@ -30,6 +31,20 @@ namespace Security.Tests.MainControl
                 Assert.True(sensor.Connect(device.SlavePath));
                 TiltValues tilt = sensor.GetTilt();
                 sensor.serialPort.Close();
+                Assert.Equal(3.7, tilt.X, 0.001);
+                Assert.Equal(-2.25, tilt.Y, 0.001);
+            }
+        }
+
+        [Fact]
+        public void TESensor_IsFoundInMainWindowsProbeOrder()
+        {
+            using (var device = new TETiltDevice { X = 3.7, Y = -2.25 })
+            {
+                var sensor = new ITiltSensor[] { new FredericksTiltSensor(), new TETiltSensor() }.FirstOrDefault(s => s.Connect(device.SlavePath));
+                var te = Assert.IsType<TETiltSensor>(sensor);
+                TiltValues tilt = te.GetTilt();
+                te.serialPort.Close();
                 Assert.Equal(3.7, tilt.X, 0.001);
                 Assert.Equal(-2.25, tilt.Y, 0.001);
             }
