@@ -76,6 +76,7 @@ public partial class MainWindow : Window
                 tiltSensor = sensor;
                 break;
             }
+            (sensor as TETiltSensor)?.serialPort?.Close();
         }
         Globals.WriteStatus(tiltSensor == null ? "Tilt sensor not found" : "Tilt sensor found: " + tiltSensor.GetType().Name);
     }
