@@ -544,7 +544,10 @@ namespace NationalInstruments.Config.NetworkConfig
                     // how the save actually went.
                     resultBag.AddResult(cookie, IntPtr.Zero, 0, string.Empty);
 
-                    Marshal.ReleaseComObject(comObject);
+                    if (Marshal.IsComObject(comObject))
+                    {
+                        Marshal.ReleaseComObject(comObject);
+                    }
                 };
 
             timer.Tick += handler;
