@@ -412,6 +412,12 @@ namespace NationalInstruments.Web.ServerConfiguration.Properties {
             }
         }
         
+        internal static string ExportRootCertificate {
+            get {
+                return ResourceManager.GetString("ExportRootCertificate", resourceCulture);
+            }
+        }
+        
         internal static string FileUserMissingWarning_User {
             get {
                 return ResourceManager.GetString("FileUserMissingWarning_User", resourceCulture);

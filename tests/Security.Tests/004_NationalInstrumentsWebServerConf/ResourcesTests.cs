@@ -13,7 +13,7 @@ namespace Security.Tests.ServerConfiguration
         {
             var properties = typeof(Resources).GetProperties(BindingFlags.Static | BindingFlags.NonPublic)
                 .Where(p => p.PropertyType == typeof(string)).ToArray();
-            Assert.Equal(241, properties.Length);
+            Assert.Equal(242, properties.Length);
             foreach (var property in properties)
             {
                 var text = (string)property.GetValue(null);
