@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.Web.ServerConfiguration.Properties;
-using NationalInstruments.Web.ServerConfiguration.Utility;
 using Xunit;
 
 namespace Security.Tests.ServerConfiguration
