@@ -1,7 +1,7 @@
 // Stand-in for the TE tilt sensor, on a pseudo-terminal. It reads 10-byte frames
 // 01 40 <reg hi> <reg lo> 00 00 00 00 00 <chk> and answers 01 43 <reg> 00 <int32 LE millidegrees> <chk>;
 // the check byte makes a frame's bytes sum to 0 mod 256. Registers: 0x0010 test, 0x1060 X, 0x2060 Y.
-// Like the device, it drops a partial frame after a gap of 50 ms in its input.
+// Like the device, it drops a partial frame after a gap of 200 ms in its input.
 using System;
 
 namespace RTSSVDevices
@@ -15,7 +15,7 @@ namespace RTSSVDevices
 
         protected override void Receive(byte b)
         {
-            if (Environment.TickCount - lastTick > 50) received = 0;
+            if (Environment.TickCount - lastTick > 200) received = 0;
             lastTick = Environment.TickCount;
             frame[received++] = b;
             if (received < 10) return;
