@@ -1,8 +1,6 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Web.ServerConfiguration.Models;
 using Xunit;
 using Configuration = NationalInstruments.Web.ServerConfiguration.ServerConfiguration;
 

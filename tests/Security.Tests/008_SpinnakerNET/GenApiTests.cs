@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LogLevel = Spinnaker.LogLevel;
 using SpinnakerNET;
 using SpinnakerNET.GenApi;
 using Xunit;
