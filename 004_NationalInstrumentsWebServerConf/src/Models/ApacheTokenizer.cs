@@ -62,7 +62,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         public static string Unescape(string str, char? quote)
         {
             var pattern2 = quote == null ?
-                @"\\\\" : @"\\\\|" + Regex.Escape(quote.ToString());
+                @"\\" : @"\\|" + Regex.Escape(quote.ToString());
             var pattern = @"\\(" + pattern2 + ")";
             return Regex.Replace(str, pattern, "$1");
         }

@@ -40,6 +40,7 @@ namespace Security.Tests.ServerConfiguration
 
             tls.HttpsEnabled = true;
             tls.HttpPort = 9090;
+            tls.CertificatePath = @"C:\Program Files\server.crt";
             remote.AreRemoteConnectionsAllowed = true;
             remote.TrustedOrigins.Add(new StringBuilder("http://a.test"));
             remote.TrustedOrigins.Add(new StringBuilder("http://b.test"));
@@ -50,6 +51,7 @@ namespace Security.Tests.ServerConfiguration
             var expected = TestConfigurationFolder.ServerDefines.ToArray();
             expected[2] = "Define AUTHN_LDAP_ENABLED";
             expected[14] = "Define TLS_ENABLED";
+            expected[17] = @"Define TLS_CERTIFICATE_PATH ""C:\\Program Files\\server.crt""";
             expected[19] = "Define HTTP_PORT 9090";
             expected[24] = "Define LISTEN_ADDRESS *";
             expected[26] = "Define CORS_TRUSTED_ORIGINS \"http://a.test http://b.test\"";
@@ -59,6 +61,7 @@ namespace Security.Tests.ServerConfiguration
             Assert.Empty(again.Load());
             Assert.True(new SettingsBackedTlsStore(again).HttpsEnabled);
             Assert.Equal(9090, new SettingsBackedTlsStore(again).HttpPort);
+            Assert.Equal(@"C:\Program Files\server.crt", new SettingsBackedTlsStore(again).CertificatePath);
             var remoteAgain = new SettingsBackedRemoteStore(again);
             Assert.True(remoteAgain.AreRemoteConnectionsAllowed);
             Assert.Equal(new[] { "http://a.test", "http://b.test" }, remoteAgain.TrustedOrigins.Select(o => o.ToString()));
