@@ -14,7 +14,8 @@ namespace Security.Tests.ServerConfiguration
         {
             var folder = new AuthzConfigFolder();
             var file = folder.Write("conf/.htroles", "# roles", "d:operators:Operators", "r:operators:ldap-group:cn=ops,dc=test",
-                "r:users:user:bob", "r:operators:bogus:x", "x:y", "r:admins:user:admin", "r:admins:ldap-group:cn=admins,dc=test");
+                "r:users:user:bob", "r:operators:bogus:x", "x:y", "r:admins:user:admin", "r:admins:ldap-group:cn=admins,dc=test",
+                "r:admins:ldap-attribute:dn=cn=admin,dc=test");
             var store = folder.RoleStore();
 
             var errors = store.Load().Select(e => e.LineNumber + ":" + e.Message);
@@ -34,11 +35,12 @@ namespace Security.Tests.ServerConfiguration
                 "#" + Resources.RoleCannotHaveMappingsResolution, "#r:users:user:bob",
                 "#" + Resources.UnknownRoleMappingTypeResolution, "#r:operators:bogus:x",
                 "#" + Resources.InvalidRoleFileEntryTypeResolution, "#x:y",
-                "r:admins:ldap-group:cn=admins,dc=test", "r:admins:user:admin", "d:operators:Operators",
+                "r:admins:ldap-group:cn=admins,dc=test", "r:admins:ldap-attribute:dn=cn=admin,dc=test", "r:admins:user:admin", "d:operators:Operators",
             }, File.ReadAllLines(file));
-            var mapping = (JObject)Assert.Single(JObject.Parse(File.ReadAllText(folder["config/systemlink-security-admins.json"]))["authMappings"]);
-            Assert.True(JToken.DeepEquals(JObject.Parse(
-                "{type:'ldap-group',selector:{selectorKey:'group',selectorValue:'cn=admins,dc=test'},policy:'Super User'}"), mapping));
+            var mappings = JObject.Parse(File.ReadAllText(folder["config/systemlink-security-admins.json"]))["authMappings"];
+            Assert.True(JToken.DeepEquals(JArray.Parse(
+                "[{type:'ldap-group',selector:{selectorKey:'group',selectorValue:'cn=admins,dc=test'},policy:'Super User'}," +
+                "{type:'ldap-attribute',selector:{selectorKey:'dn',selectorValue:'cn=admin,dc=test'},policy:'Super User'}]"), mappings), mappings.ToString());
         }
 
         [Fact]

@@ -127,8 +127,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
         }
 
         /// <summary>
-        /// For an LDAP attribute, the value is the text after the last '='; for example, "a=b=c"
-        /// gives key "a" and value "c". A string with no '=' yields the whole string as both key
+        /// For an LDAP attribute, the value is the text after the first '='; for example, "a=b=c"
+        /// gives key "a" and value "b=c". A string with no '=' yields the whole string as both key
         /// and value.
         /// </summary>
         private static string GetSelectorValue(MappingType mappingType, string value)
@@ -136,7 +136,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             switch (mappingType)
             {
                 case MappingType.LdapAttribute:
-                    return value.Split(new [] {'='}).Last();
+                    return value.Split(new [] {'='}, 2).Last();
                 default:
                     return value;
             }
