@@ -17,7 +17,7 @@ namespace Security.Tests.ServerConfiguration
             folder.Write("conf/htpriv.d/app.xml", $"<application {Ns} name='app'><description xml:lang='en'>App</description>",
                 "<privileges><privilege id='read' allowDevices='true'><role id='everyone'/></privilege>",
                 "<privilege id='write'><role id='admins'/></privilege></privileges>",
-                "<routes><directory path='/app/data' privilege='read'/></routes></application>");
+                "<routes><directory path='/app/data' privilege='read'/><directory path='/' privilege='write'/></routes></application>");
             Directory.CreateDirectory(folder["conf/htpriv.d/app"]);
             folder.Write("conf/htpriv.d/app/more.xml", $"<applicationAddon {Ns} application='app'>",
                 "<privileges><privilege id='extra'><role id='users'/></privilege></privileges></applicationAddon>");
@@ -32,7 +32,8 @@ namespace Security.Tests.ServerConfiguration
             Assert.Equal(new[]
             {
                 "# Auto-generated conf file for app", "# Changes to this file will be lost when regenerated", "",
-                "<Directory \"${HTDOCS_PATH}/app/data\">", "  Use NIAuthnEnableBrowsers", "  Use NIAuthnRequirePrivilege app read", "</Directory>",
+                "<Directory \"${HTDOCS_PATH}\">", "  Use NIAuthnEnableBrowsers", "  Use NIAuthnRequirePrivilege app write", "</Directory>",
+                "", "<Directory \"${HTDOCS_PATH}/app/data\">", "  Use NIAuthnRequirePrivilege app read", "</Directory>",
             }, File.ReadAllLines(folder["conf/conf.d/app.conf"]));
 
             await store.CommitDefaultsAsync();

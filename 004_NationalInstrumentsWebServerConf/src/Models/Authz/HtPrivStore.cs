@@ -568,7 +568,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 // Walks every "/" prefix of the path, such as "/", "/a/" and "/a/b/". parentPaths
                 // holds earlier route paths with a trailing "/", so a nested route skips the
                 // browser-enable line that its parent's block already gives.
-                while (index >= 0)
+                while (index >= 0 && index < route.Path.Length)
                 {
                     if (parentPaths.Contains(route.Path.Substring(0, index + 1)))
                     {
