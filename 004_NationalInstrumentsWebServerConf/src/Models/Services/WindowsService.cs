@@ -128,7 +128,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Services
                 this.UpdateStatus();
                 this.IsEnabled = _controller.StartType != ServiceStartMode.Disabled;
             }
-            catch (Win32Exception e)
+            catch (Exception e) when (e is Win32Exception || e is InvalidOperationException)
             {
                 return new[]
                 {
