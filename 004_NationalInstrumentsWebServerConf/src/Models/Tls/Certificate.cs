@@ -13,7 +13,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
     public class Certificate
     {
         /// <summary>
-        /// A null Path is shared by this sentinel. GetHashCode would throw on it.
+        /// A null Path is shared by this sentinel. GetHashCode returns zero for it.
         /// </summary>
         public static readonly Certificate NullCertificate = new Certificate(null);
 
@@ -68,7 +68,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
 
         public override int GetHashCode()
         {
-            return Path.GetHashCode();
+            return Path?.GetHashCode() ?? 0;
         }
     }
 }
