@@ -403,7 +403,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
             {
                 // Prefer the installed chain's root and fall back to the cached one; with neither,
                 // the stale exported root is handed to the cleaner.
-                if (InstalledCertificate.Chain != null || _cachedRootData != null)
+                if (InstalledCertificate.Chain?.RootData != null || _cachedRootData != null)
                 {
                     byte[] rootData = InstalledCertificate.Chain?.RootData ?? _cachedRootData;
                     await ExportCertificateAsync(rootData, _paths.RootCertificateStore).ConfigureAwait(false);
