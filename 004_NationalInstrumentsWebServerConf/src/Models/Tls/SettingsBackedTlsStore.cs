@@ -65,8 +65,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
         {
             get
             {
-                // Unlike the other flags, a missing value throws here instead of reading as false.
-                return _settings.GetBoolean(HttpsEnabledKey).Value;
+                // Like the other flags, a missing value reads as false.
+                return _settings.GetBoolean(HttpsEnabledKey).GetValueOrDefault();
             }
             set
             {
