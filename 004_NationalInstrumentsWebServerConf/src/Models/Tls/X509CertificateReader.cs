@@ -75,7 +75,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 // Self-issued entries, such as roots from the file or the root certificate store,
                 // are left out so only intermediaries are compared.
                 var intermediaries = _chain.ChainPolicy.ExtraStore.Cast<X509Certificate2>()
-                    .Where(c => c.Issuer != c.Subject);
+                    .Where(c => c.Issuer != c.Subject && !c.Equals(_chain.ChainElements[0].Certificate));
                 // True only when the file holds exactly the intermediaries the chain used, no more
                 // and no fewer.
                 return inFile.SetEquals(intermediaries);
