@@ -102,7 +102,7 @@ namespace NationalInstruments.Web.ServerConfiguration
         {
             // The model and view model are built at most once. Later calls return the view model
             // from the first successful build.
-            if (_viewModel == null && !noCreate)
+            if (_model == null)
             {
                 // The openssl and htpasswd executables are expected directly in ServerDir, beside
                 // httpd.exe.
@@ -137,6 +137,10 @@ namespace NationalInstruments.Web.ServerConfiguration
                 }
 
                 _model = new AppModel(Paths, IsReadOnly, openSslWrapper, editorWrapper, firewallWrapper, windowsServiceName);
+            }
+
+            if (_viewModel == null && !noCreate)
+            {
                 try
                 {
                     _viewModel = new MainWindowViewModel(_model);
