@@ -193,10 +193,10 @@ namespace NationalInstruments.Web.ServerConfiguration.Utility
             /// <param name="vShow"></param>
             void ShellExecute(
                 string file,
-                [Optional, MarshalAs(UnmanagedType.Struct), In] string vArgs,
-                [Optional, MarshalAs(UnmanagedType.Struct), In] string vDir,
-                [Optional, MarshalAs(UnmanagedType.Struct), In] string vOperation,
-                [Optional, MarshalAs(UnmanagedType.Struct), In] ShellExecuteShow? vShow);
+                [Optional, MarshalAs(UnmanagedType.Struct), In] object vArgs,
+                [Optional, MarshalAs(UnmanagedType.Struct), In] object vDir,
+                [Optional, MarshalAs(UnmanagedType.Struct), In] object vOperation,
+                [Optional, MarshalAs(UnmanagedType.Struct), In] object vShow);
         }
 
         /// <summary>
