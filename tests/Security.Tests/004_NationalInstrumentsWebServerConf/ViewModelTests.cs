@@ -164,6 +164,7 @@ namespace Security.Tests.ServerConfiguration
         {
             var vm = await Load();
             var role = vm.RoleStore.AddRole("operators");
+            Assert.False(role.AddMappingCommand.CanExecute(null));
             role.SelectedMappingType = MappingType.LdapGroup;
             ((LdapStringMappingViewModel)role.NewMapping).Name = "cn=x";
             role.AddMappingCommand.Execute(null);

@@ -304,7 +304,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
 		}
 
 		/// <summary> Whether a new mapping can be added. Checks if <see cref="IsEditable"/> is true and the user creator is valid to be a mapping. </summary>
-		private bool CanAddMapping() => IsEditable && _newMapping.IsValid;
+		private bool CanAddMapping() => IsEditable && NewMapping.IsValid;
 
 		/// <summary> Called when a mapping's properties changes. </summary>
 		private void OnMappingPropertyChanged(object sender, PropertyChangedEventArgs e)
