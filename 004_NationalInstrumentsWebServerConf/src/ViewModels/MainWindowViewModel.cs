@@ -680,7 +680,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
             }
             ShowServerDisabled = !ServerControl.IsServerEnabled;
 
-            LoadErrors = new LoadErrorsViewModel(loadErrors, configExists: !IsServerConfigured);
+            LoadErrors = new LoadErrorsViewModel(loadErrors, configExists: IsServerConfigured);
             // Load errors that carry a resolution count as unsaved changes, so saving can apply
             // the resolution.
             IsModelChanged = IsModelChanged || LoadErrors.Errors.Any(e => e.HasResolution);
