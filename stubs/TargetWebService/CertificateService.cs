@@ -153,7 +153,8 @@ namespace TargetWebService
         {
             string boundary = contentType.Substring(contentType.IndexOf("boundary=", StringComparison.Ordinal) + 9).Trim('"');
             var parts = new Dictionary<string, byte[]>();
-            foreach (string part in Latin1.GetString(body).Split(new[] { "--" + boundary }, StringSplitOptions.None))
+            // A delimiter is CRLF, "--" and the boundary; the first one may open the body.
+            foreach (string part in ("\r\n" + Latin1.GetString(body)).Split(new[] { "\r\n--" + boundary }, StringSplitOptions.None))
             {
                 int headerEnd = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
                 if (headerEnd < 0)
@@ -163,10 +164,7 @@ namespace TargetWebService
                 if (nameAt < 0)
                     continue;
                 string name = headers.Substring(nameAt + 6, headers.IndexOf('"', nameAt + 6) - nameAt - 6);
-                string data = part.Substring(headerEnd + 4);
-                if (data.EndsWith("\r\n", StringComparison.Ordinal))
-                    data = data.Substring(0, data.Length - 2);
-                parts[name] = Latin1.GetBytes(data);
+                parts[name] = Latin1.GetBytes(part.Substring(headerEnd + 4));
             }
 
             byte[] requestPart, certificatePart, keyPart = null;

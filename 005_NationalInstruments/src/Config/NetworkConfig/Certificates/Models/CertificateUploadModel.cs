@@ -285,6 +285,7 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates.Models
                         // Written only when a key is requested, matching the private element added
                         // to the XML part.
                         sb = new StringBuilder();
+                        sb.Append("\r\n");
                         sb.Append(delimiter);
                         sb.Append(string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{0}\"\r\n", PrivateKeyFile.Name));
                         sb.Append("Content-Type: application/octet-stream\r\n");
