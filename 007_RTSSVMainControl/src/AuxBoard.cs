@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -218,7 +219,7 @@ public class AuxBoard
             }
 
             float value;
-            if (!float.TryParse(parsedLine[1].Trim(), out value))
+            if (!float.TryParse(parsedLine[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
             {
                 continue;
             }

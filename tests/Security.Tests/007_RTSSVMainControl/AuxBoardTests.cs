@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using RTSSV_Main_Control;
 using RTSSVDevices;
@@ -77,7 +78,17 @@ namespace Security.Tests.MainControl
             console.SbcRunning = 1;
             console.DoorOpen = 1;
             Settings.Default["DoorLogicInverted"] = true;
-            AuxStatus status = board.ReadStatus();
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // the board still sends "12.5"
+            AuxStatus status;
+            try
+            {
+                status = board.ReadStatus();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(1, status.LEDPowerEnabled);
             Assert.Equal(0, status.FanPowerEnabled);
             Assert.Equal(1, status.IsSCBRunning);
