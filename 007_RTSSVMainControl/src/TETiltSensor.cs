@@ -21,6 +21,7 @@ public class TETiltSensor : ITiltSensor
     {
         try
         {
+            serialPort?.Close();
             serialPort = new SerialPort(port, 57600);
             serialPort.ReadTimeout = 500;
             serialPort.Open();
@@ -41,6 +42,7 @@ public class TETiltSensor : ITiltSensor
         }
         catch
         {
+            serialPort?.Close();
             return false;
         }
     }
