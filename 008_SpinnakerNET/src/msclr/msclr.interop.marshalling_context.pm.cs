@@ -81,7 +81,11 @@ namespace msclr.interop
 			{
 				// Both branches free _ptr: directly here, or through _clean_up on the finalizer
 				// path.
-				NativeMethods.Free((void*)_ptr);
+				if (_ptr != null)
+				{
+					NativeMethods.Free((void*)_ptr);
+					_ptr = null;
+				}
 			}
 			else
 			{
@@ -128,6 +132,7 @@ namespace msclr.interop
 			if (_ip != IntPtr.Zero)
 			{
 				Marshal.FreeHGlobal (_ip);
+				_ip = IntPtr.Zero;
 			}
 		}
 
