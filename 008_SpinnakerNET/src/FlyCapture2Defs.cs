@@ -1,4 +1,4 @@
-// ManagedCamera.4.cs has a using directive on this namespace; nothing in it is used.
+// ManagedCamera.AutoProperties.cs has a using directive on this namespace; nothing in it is used.
 namespace SpinnakerNET.FlyCapture2Defs
 {
 }
