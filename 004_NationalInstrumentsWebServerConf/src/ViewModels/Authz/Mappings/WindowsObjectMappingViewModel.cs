@@ -313,27 +313,26 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
                 }
             }
 
-            bool domainUsers, domainGroups, selectMinimes;
+            bool includeLocal, includeDomain, restrictToJoinedDomain;
             switch (_authn.WindowsMode)
             {
                 case WindowsAuthnMode.All:
-                    domainUsers = true;
-                    domainGroups = true;
-                    selectMinimes = false;
+                    includeLocal = true;
+                    includeDomain = true;
+                    restrictToJoinedDomain = false;
                     break;
 
                 case WindowsAuthnMode.SingleDomain:
-                    // A machine-only user list is requested when the machine is in a domain; when
-                    // it is not, the full user list is requested.
-                    domainUsers = !_authn.IsMachineInDomain;
-                    domainGroups = true;
-                    selectMinimes = _authn.RequiredDomain == _authn.MachineDomain;
+                    // Local accounts are offered only when the machine is not in a domain.
+                    includeLocal = !_authn.IsMachineInDomain;
+                    includeDomain = true;
+                    restrictToJoinedDomain = _authn.RequiredDomain == _authn.MachineDomain;
                     break;
 
                 case WindowsAuthnMode.LocalOnly:
-                    domainUsers = true;
-                    domainGroups = false;
-                    selectMinimes = false;
+                    includeLocal = true;
+                    includeDomain = false;
+                    restrictToJoinedDomain = false;
                     break;
 
                 default:
@@ -352,9 +351,9 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
             string[] sids = null;
             RoleStoreMessages.BrowseForWindowObjects.Send(
                 allowMultiSelect,
-                domainUsers,
-                domainGroups,
-                selectMinimes,
+                includeLocal,
+                includeDomain,
+                restrictToJoinedDomain,
                 (string[] selected) => sids = selected,
                 null);
 
