@@ -448,13 +448,13 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
                                 // The prompt is told the password was wrong only when one was
                                 // supplied for a file that needs one. The first failed read is
                                 // reported as a missing password, not an invalid one.
-                                var passwordValid = !_installingCert.RequiresPassword || password != null;
+                                var showErrors = !_installingCert.RequiresPassword || password != null;
                                 password = null;
 
                                 TlsSettingsMessages.ShowCertificatePasswordPrompt.Send(
                                     _installingCert,
                                     true,
-                                    passwordValid,
+                                    showErrors,
                                     pass => password = pass);
 
                                 if (password == null)
