@@ -24,11 +24,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         public Task CreateDefinesFromDefaultsAsync(string definesFile, bool merge)
         {
             var name = Path.GetFileNameWithoutExtension(definesFile);
-            var defaults = Path.Combine(_config.Paths.SettingsStoreDir, name);
-            var file = Path.Combine(_config.Paths.SettingsStoreDir, definesFile);
-            // The argument names are swapped in use: "defaults" holds the target conf path and
-            // "file" the defaults path, matching the callee parameter order.
-            return !merge ? CopyFromDefaultsAsync(defaults, file, true) : MergeFromDefaultsAnync(defaults, file);
+            var confPath = Path.Combine(_config.Paths.SettingsStoreDir, name);
+            var defaultsPath = Path.Combine(_config.Paths.SettingsStoreDir, definesFile);
+            return !merge ? CopyFromDefaultsAsync(confPath, defaultsPath, true) : MergeFromDefaultsAsync(confPath, defaultsPath);
         }
 
         public Task CreateFromDefaultsAsync(bool merge)
@@ -63,9 +61,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         public void DeleteDefaultDefines(string definesFile)
         {
             var name = Path.GetFileNameWithoutExtension(definesFile);
-            var defaults = Path.Combine(_config.Paths.SettingsStoreDir, name);
-            if (File.Exists(defaults))
-                File.Delete(defaults);
+            var confPath = Path.Combine(_config.Paths.SettingsStoreDir, name);
+            if (File.Exists(confPath))
+                File.Delete(confPath);
         }
 
         /// <summary>
@@ -110,7 +108,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         /// Keeps the user's values for keys still present in the defaults, takes everything else
         /// from the defaults, and falls back to a plain copy on any parse failure.
         /// </summary>
-        private static Task MergeFromDefaultsAnync(string confPath, string defaultsPath)
+        private static Task MergeFromDefaultsAsync(string confPath, string defaultsPath)
         {
             if (!File.Exists(confPath))
                 return CopyFromDefaultsAsync(confPath, defaultsPath, true);
