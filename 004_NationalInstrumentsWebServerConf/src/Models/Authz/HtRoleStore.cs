@@ -24,7 +24,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
         /// <summary>
         /// Role name written into every exported administrator mapping in the JSON summary.
         /// </summary>
-        private const string ServerAdministratorRoleNAme = "Super User";
+        private const string ServerAdministratorRoleName = "Super User";
         private const string RoleMappingsJsonKey = "authMappings";
 
         private bool _loaded;
@@ -704,7 +704,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 if (!String.IsNullOrEmpty(mappingArg))
                 {
                     AuthMappingSelector selector = new AuthMappingSelector(mappingType, mappingArg);
-                    AuthMapping authMapping = new AuthMapping(mappingType, selector, ServerAdministratorRoleNAme);
+                    AuthMapping authMapping = new AuthMapping(mappingType, selector, ServerAdministratorRoleName);
                     roleMappings.Add(authMapping);
                 }
             }
