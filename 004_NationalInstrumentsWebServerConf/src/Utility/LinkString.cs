@@ -20,12 +20,11 @@ namespace NationalInstruments.Web.ServerConfiguration.Utility
         private readonly IReadOnlyList<IndexLabelPair> _links;
 
         /// <summary>
-        /// Creates a new LinkString from a plain text string.
+        /// Creates a new LinkString from a text string that is not a format string.
         /// </summary>
         /// <param name="text">The text to initialize the <see cref="TextParts"/>
-        /// property with. This string will not be scanned for link tags; it
-        /// will be the only entry in <see cref="TextParts"/> and
-        /// <see cref="Links"/> will be empty.</param>
+        /// and <see cref="Links"/> properties with. Its link tags are parsed,
+        /// but it is not passed to string.Format, so braces are kept.</param>
         /// <exception cref="ArgumentNullException"><paramref name="text"/> is
         /// <see langword="null"/>.</exception>
         public LinkString(string text)
