@@ -125,14 +125,15 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         }
 
         /// <summary>
-        /// Output is always wrapped in double quotes, so only backslashes and double quotes need
-        /// escaping. For example, a b\c becomes "a b\\c".
+        /// An empty value, one with whitespace or one that starts with a quote is wrapped in double
+        /// quotes, so only backslashes and double quotes need escaping. For example, a b\c becomes
+        /// "a b\\c". Any other value is returned unchanged.
         /// </summary>
         public static string EscapeString(string str)
         {
             var containsWhitespace = string.Empty.Equals(str) || str.Any(char.IsWhiteSpace);
-            var containsQuotes = str.StartsWith("\"") || str.StartsWith("'");
-            if (containsWhitespace || containsQuotes)
+            var startsWithQuote = str.StartsWith("\"") || str.StartsWith("'");
+            if (containsWhitespace || startsWithQuote)
             {
                 str = str.Replace("\\", "\\\\");
                 str = str.Replace("\"", "\\\"");

@@ -75,7 +75,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Utility
         /// <paramref name="provider"/>.
         /// </summary>
         /// <param name="provider">A format provider to be used, or
-        /// <see langword="null"/> to use the default (invariant) culture.</param>
+        /// <see langword="null"/> to use the current culture.</param>
         /// <param name="format">A format string, which may include link tags.</param>
         /// <param name="args">String interpolation format args.</param>
         /// <exception cref="ArgumentNullException"><paramref name="format"/> or
@@ -134,7 +134,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Utility
         /// ignores formatting.
         /// </summary>
         /// <param name="provider">The System.IFormatProvider, or IFormatProvider
-        /// to use for formatting. This value may be null to use the current UI
+        /// to use for formatting. This value may be null to use the current
         /// culture as the format provider.</param>
         /// <param name="format">The format string. Must not be null.</param>
         /// <param name="args">The array of objects to format with the format
