@@ -61,9 +61,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
         /// </summary>
         public static string Unescape(string str, char? quote)
         {
-            var pattern2 = quote == null ?
+            var escapedChars = quote == null ?
                 @"\\" : @"\\|" + Regex.Escape(quote.ToString());
-            var pattern = @"\\(" + pattern2 + ")";
+            var pattern = @"\\(" + escapedChars + ")";
             return Regex.Replace(str, pattern, "$1");
         }
 

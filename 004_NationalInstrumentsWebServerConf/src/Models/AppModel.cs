@@ -115,7 +115,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
                 var htPriv = Path.Combine(_paths.PrivStoreDir, privName + ".htpriv");
 
                 // consider the default priv file as removed from the startup priv files
-                var hasHtPriv = !priv.Remove(htPriv);
+                var htPrivMissing = !priv.Remove(htPriv);
 
                 IEnumerable<IConfFile> startupPrivs = null;
                 var privPath = Path.Combine(_paths.PrivStoreDir, privName);
@@ -123,7 +123,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
                 if (Directory.Exists(privPath))
                     startupPrivs = Directory.GetFiles(privPath, "*.xml")
                         .Select(p => new ConfFile(p, false, IsReadOnly));
-                var store = new HtPrivStore(privName, new ConfFile(htPriv, hasHtPriv, IsReadOnly),
+                var store = new HtPrivStore(privName, new ConfFile(htPriv, htPrivMissing, IsReadOnly),
                     new ConfFile(privFile, false, IsReadOnly), startupPrivs,
                     new ConfFile(Path.Combine(_paths.AppSettingsStoreDir, privName + ".conf"), true, IsReadOnly));
                 errors = errors.Concat(store.Load());

@@ -50,10 +50,10 @@ namespace NationalInstruments.Web.ServerConfiguration.Models
             // merged.
             tasks.Add(CopyFromDefaultsAsync(_config.Paths.RoleStore, _config.Paths.RoleStore + ".defaults", !merge));
             tasks.Add(CopyFromDefaultsAsync(_config.Paths.UserStore, _config.Paths.UserStore + ".defaults", !merge));
-            var d = new ServerDataContextFactory(false, _config.Paths.DataStore);
+            var dataContextFactory = new ServerDataContextFactory(false, _config.Paths.DataStore);
             // The data store is a binary file; the migration runs only after its copy succeeded.
             tasks.Add(CopyDataStoreFromDefaultsAsync(_config.Paths.DataStore, _config.Paths.DataStore + ".defaults", !merge)
-                .ContinueWith(t => t.Status == TaskStatus.RanToCompletion ? d.DoMigrationsAsync() : t).Unwrap());
+                .ContinueWith(t => t.Status == TaskStatus.RanToCompletion ? dataContextFactory.DoMigrationsAsync() : t).Unwrap());
 
             return Task.WhenAll(tasks);
         }

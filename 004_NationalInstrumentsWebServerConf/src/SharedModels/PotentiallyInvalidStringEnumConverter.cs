@@ -16,12 +16,12 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
         {
             // The null check is recorded before reading. A null token that the base rejects is
             // still thrown, while any other unreadable value falls back below.
-            bool nullable = reader.TokenType == JsonToken.Null;
+            bool isNullToken = reader.TokenType == JsonToken.Null;
             try
             {
                 return base.ReadJson(reader, objectType, existingValue, serializer);
             }
-            catch (JsonSerializationException) when (!nullable)
+            catch (JsonSerializationException) when (!isNullToken)
             {
                 // An unknown name or an unconvertible value becomes the enum member with value 0
                 // instead of failing the whole document.

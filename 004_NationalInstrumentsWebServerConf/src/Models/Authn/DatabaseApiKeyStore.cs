@@ -43,9 +43,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authn
             // removed keys are counted. A query against the database would not see them.
             if (db.HasUnsavedChanges)
             {
-                var apiKey = await _database.GetCurrentApiKeysAsync();
+                var apiKeys = await _database.GetCurrentApiKeysAsync();
                 // SingleOrDefault throws if the same key appears more than once in the local view.
-                return apiKey.Where(k => k.Key == key).Select(k => k.User).SingleOrDefault();
+                return apiKeys.Where(k => k.Key == key).Select(k => k.User).SingleOrDefault();
             }
 
             return await db.ApiKeys.Where(k => k.Key == key).Select(k => k.User).SingleOrDefaultAsync();
@@ -56,8 +56,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authn
             var db = ObtainDatabase();
             if (db.HasUnsavedChanges)
             {
-                var apiKey = await _database.GetCurrentApiKeysAsync();
-                return apiKey.Any(k => k.Key == key && k.User == user);
+                var apiKeys = await _database.GetCurrentApiKeysAsync();
+                return apiKeys.Any(k => k.Key == key && k.User == user);
             }
 
             return await db.ApiKeys.AnyAsync(k => k.Key == key && k.User == user);
@@ -68,8 +68,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authn
             var db = ObtainDatabase();
             if (db.HasUnsavedChanges)
             {
-                var apiKey = await _database.GetCurrentApiKeysAsync();
-                return apiKey.Count(k => k.User == user);
+                var apiKeys = await _database.GetCurrentApiKeysAsync();
+                return apiKeys.Count(k => k.User == user);
             }
 
             return await db.ApiKeys.CountAsync(k => k.User == user);

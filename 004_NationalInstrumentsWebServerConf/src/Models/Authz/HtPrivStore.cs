@@ -121,7 +121,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             }
 
             Privilege priv;
-            var specificDeviceList = false;
+            var allowDevices = false;
 
             // If the line specifies a device list and it's not a wildcard
             if (line.Count > 3)
@@ -129,37 +129,37 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 foreach (var device in ParseListHelper(line[3]))
                 {
                     // Any non-wildcard device marks the list as specific and is reported once. A
-                    // lone "*" also sets specificDeviceList, so "*" means devices are allowed,
+                    // lone "*" also sets allowDevices, so "*" means devices are allowed,
                     // while an empty field leaves it false.
-                    if (specificDeviceList || device != AllDevices)
+                    if (allowDevices || device != AllDevices)
                     {
-                        specificDeviceList = true;
+                        allowDevices = true;
                         state.AddError(new HtParseException(_storeFile, line.LineNumber,
                             string.Format(Resources.PrivilegeGrantedToSpecificDevicesWarning_ID, id),
                             Resources.PrivilegeGrantedToSpecificDevicesResolution));
                         break;
                     }
-                    specificDeviceList = true;
+                    allowDevices = true;
                 }
             }
 
             if (state.DefinedPrivileges == null)
             {
-                priv = new Privilege(id, id, null, false, specificDeviceList);
+                priv = new Privilege(id, id, null, false, allowDevices);
             }
             else if (state.DefinedPrivileges.TryGetValue(id, out priv))
             {
                 // The XML roles are discarded so the store file's roles replace them rather than
                 // merge with them.
                 priv.Roles.Clear();
-                if (specificDeviceList != priv.AllowDevices)
+                if (allowDevices != priv.AllowDevices)
                 {
                     state.AddError(new HtParseException(_storeFile, line.LineNumber,
-                        string.Format(specificDeviceList ?
+                        string.Format(allowDevices ?
                             Resources.PrivilegeXmlDoesNotGrantDevicesWarning_ID :
                             Resources.PrivilegeXmlGrantsDevicesWarning_ID,
                                 id),
-                        specificDeviceList ?
+                        allowDevices ?
                             Resources.PrivilegeXmlDoesNotGrantDevicesResolution :
                             Resources.PrivilegeXmlGrantsDevicesResolution));
                 }
@@ -204,7 +204,6 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             // otherwise Privileges would not list it.
             if (priv.Defaults == null)
             {
-                // User explicitly specified a privilege with a preexisting ID.
                 priv = new Privilege(priv);
                 _privileges.Add(priv);
             }
@@ -380,7 +379,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             // first entry.
             var lang = culture.Name;
             var twoLetterLang = culture.TwoLetterISOLanguageName;
-            var englishDefault = default(descriptionType);
+            var fallback = default(descriptionType);
 
             if (descriptions == null || descriptions.Length == 0) return null;
 
@@ -396,7 +395,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 if (desc.lang == twoLetterLang)
                 {
                     foundTwoLetter = true;
-                    englishDefault = desc;
+                    fallback = desc;
                     continue;
                 }
 
@@ -405,14 +404,14 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 if (!foundTwoLetter && desc.lang.StartsWith(twoLetterLang))
                 {
                     foundTwoLetter = true;
-                    englishDefault = desc;
+                    fallback = desc;
                     continue;
                 }
 
                 // No match at all
-                if (englishDefault == null && desc.lang == "en")
+                if (fallback == null && desc.lang == "en")
                 {
-                    englishDefault = desc;
+                    fallback = desc;
                 }
 
                 // Will get here if we didn't match the language at all
@@ -420,7 +419,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             }
 
             // An empty or null array returns null above, so First() here always has an element.
-            return englishDefault ?? descriptions.First();
+            return fallback ?? descriptions.First();
         }
 
         /// <summary>
@@ -527,17 +526,17 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
         private static string GetPrivilegeLine(Privilege priv)
         {
             // Roles are sorted so the output stays the same from one write to the next.
-            var orderedPrivs = priv.Roles.OrderBy(role => role); // Select role in alphabetical order just to make testing easier
-            var privs = string.Join(" ", orderedPrivs.Select(HtTokenizer.EscapeString));
+            var orderedRoles = priv.Roles.OrderBy(role => role); // Select role in alphabetical order just to make testing easier
+            var roles = string.Join(" ", orderedRoles.Select(HtTokenizer.EscapeString));
 
             if (!priv.AllowDevices)
             {
-                return $"{priv.Id}:{privs}";
+                return $"{priv.Id}:{roles}";
             }
             // When devices are allowed the line has four fields: id, roles, a single-space user
             // field and the wildcard device list, e.g. "p:admin: :*". The ",1" alignment pads an
             // empty role list to one space, giving "p: : :*".
-            return $"{priv.Id}:{privs,1}: :{AllDevices}";
+            return $"{priv.Id}:{roles,1}: :{AllDevices}";
         }
 
         /// <summary>

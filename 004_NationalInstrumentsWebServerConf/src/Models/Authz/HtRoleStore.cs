@@ -215,7 +215,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 _roles.Add(role.Id, role);
             }
 
-            ICommittable m = EmptyBlock.Instance;
+            ICommittable block = EmptyBlock.Instance;
             foreach (var mapping in parsedMappings)
             {
                 role.Mappings.Add(mapping);
@@ -224,7 +224,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 // mappings are merged on rewrite.
                 if (role.Mappings.Count == 1)
                 {
-                    m = new RoleMappingLines(role, _roles);
+                    block = new RoleMappingLines(role, _roles);
                 }
             }
 
@@ -236,7 +236,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 state.HasMisplacedDescription = true;
             }
 
-            return m;
+            return block;
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 }
             });
 
-            // Moves every description line that sits before the first mapping to the end of the
+            // Moves every description line that sits above a mapping line to the end of the
             // chain. The walk stops at the saved node or at the original last node, so nodes moved
             // to the end are never visited again.
             if (state.HasMisplacedDescription)
@@ -521,7 +521,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
 
             /// <summary>
             /// Null sorts first. The enum order of MappingType sets the output order, and ties are
-            /// broken by ordinal-culture string comparison of the argument.
+            /// broken by culture-sensitive string comparison of the argument.
             /// </summary>
             int IComparer<Mapping>.Compare(Mapping x, Mapping y)
             {
@@ -640,7 +640,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             var lines = new List<string>();
 
             var insertPoint = 0;
-            var newLined = false;
+            var descriptionWritten = false;
 
             foreach (var block in _commitChain)
             {
@@ -650,14 +650,14 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                     {
                         //Those blocks are at the end after reorganization, so we don't want to insert after them.
                         lines.Add(line);
-                        newLined = true;
+                        descriptionWritten = true;
                     }
                     else if (block is LiteralBlock)
                     {
                         lines.Add(line);
                         // Once any description has been emitted, later literals stay at the end
                         // instead of moving the insert point.
-                        if (!newLined)
+                        if (!descriptionWritten)
                         {
                             insertPoint++;
                         }
@@ -672,7 +672,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             await _storeFile.WriteAllLinesAsync(lines).ConfigureAwait(false);
         }
 
-        private Task CommitJSonStoreFileAsync()
+        private Task CommitJsonStoreFileAsync()
         {
             var admins = GetMappingsFromRole(AdminsRole);
             return WriteRoleMappingsToJsonFile(admins);
@@ -697,7 +697,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 {
                     // User and Windows-user arguments are treated as SIDs and exported as account
                     // names; an empty name drops the entry.
-                    mappingArg = GetAssociatedWindowsAccountNames(mapping.MappingArg);
+                    mappingArg = GetAssociatedWindowsAccountName(mapping.MappingArg);
                 }
 
                 // There are some rare case where this will end up as null and we'll get a SererAdmin with an empty MappingArg.
@@ -712,7 +712,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             return roleMappings;
         }
 
-        private string GetAssociatedWindowsAccountNames(string sid)
+        private string GetAssociatedWindowsAccountName(string sid)
         {
             WindowsObject adObject = _windowsObjectFactory.GetObjectFromSid(sid);
             return adObject.Name;
@@ -760,7 +760,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                     );
             }
 
-            return Task.WhenAll(CommitHtRoleStoreFileAsync(), CommitJSonStoreFileAsync());
+            return Task.WhenAll(CommitHtRoleStoreFileAsync(), CommitJsonStoreFileAsync());
         }
 
         /// <summary>

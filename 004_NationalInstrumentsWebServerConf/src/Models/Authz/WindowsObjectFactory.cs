@@ -36,7 +36,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             // Both pointers start at zero so the finally block frees only what was actually
             // allocated.
             var pSid = IntPtr.Zero;
-            var pDomain = IntPtr.Zero;
+            var pStringSid = IntPtr.Zero;
             try
             {
                 // The first call passes a null SID buffer with cbSid zero only to learn the
@@ -65,12 +65,11 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                     return null;
 
                 // Convert sid value to string format sid value
-                if (!NativeMethods.ConvertSidToStringSid(pSid, out pDomain))
+                if (!NativeMethods.ConvertSidToStringSid(pSid, out pStringSid))
                     return null;
 
-                // pDomain here holds the string SID from ConvertSidToStringSid, not a domain name,
-                // and is freed with LocalFree because the API allocates it.
-                return GetObjectFromSid(System.Runtime.InteropServices.Marshal.PtrToStringUni(pDomain), pSid);
+                // The string SID is allocated by the API and is freed with LocalFree.
+                return GetObjectFromSid(System.Runtime.InteropServices.Marshal.PtrToStringUni(pStringSid), pSid);
             }
             catch (OverflowException)
             {
@@ -81,10 +80,10 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             {
                 if (pSid != IntPtr.Zero)
                     System.Runtime.InteropServices.Marshal.FreeHGlobal(pSid);
-                // pSid came from AllocHGlobal and pDomain from the system, so each uses its own
+                // pSid came from AllocHGlobal and pStringSid from the system, so each uses its own
                 // free function.
-                if (pDomain != IntPtr.Zero)
-                    NativeMethods.LocalFree(pDomain);
+                if (pStringSid != IntPtr.Zero)
+                    NativeMethods.LocalFree(pStringSid);
             }
         }
 

@@ -290,7 +290,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Services
                 await this.WaitForStatusAsync(ServiceControllerStatus.Stopped, token).ConfigureAwait(false);
             }
 
-            object logFile = null;
+            Stream logFile = null;
             try
             {
                 if (_controller.Status == ServiceControllerStatus.Stopped)
@@ -319,11 +319,11 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Services
 
                 // If the service ends up Stopped, the startup log text becomes the inner
                 // exception.
-                await this.WaitForStatusAsync(ServiceControllerStatus.Running, token, logFile as Stream, true).ConfigureAwait(false);
+                await this.WaitForStatusAsync(ServiceControllerStatus.Running, token, logFile, true).ConfigureAwait(false);
             }
             finally
             {
-                (logFile as Stream)?.Dispose();
+                logFile?.Dispose();
             }
         }
         

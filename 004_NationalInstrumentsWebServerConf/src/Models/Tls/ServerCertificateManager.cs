@@ -312,9 +312,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
 
             // A second, opposite call cancels the first, so returning to the starting state leaves
             // no entry to apply.
-            if (_certTrustChanges.TryGetValue(cert, out bool originalState))
+            if (_certTrustChanges.TryGetValue(cert, out bool pendingState))
             {
-                if (!originalState)
+                if (!pendingState)
                 {
                     _certTrustChanges.Remove(cert);
                 }
@@ -333,9 +333,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                     "Trusting a certificate requires the chain"), nameof(cert));
             }
 
-            if (_certTrustChanges.TryGetValue(cert, out bool originalState))
+            if (_certTrustChanges.TryGetValue(cert, out bool pendingState))
             {
-                if (originalState)
+                if (pendingState)
                 {
                     _certTrustChanges.Remove(cert);
                 }

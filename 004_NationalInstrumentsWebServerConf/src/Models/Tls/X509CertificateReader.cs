@@ -178,9 +178,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 // A partial chain never reached a root. Self-signed detection and the chain
                 // wrapper both read the last element as the root, so they are skipped and
                 // x509chain stays null.
-                bool validateSelfSigned = !chain.ChainStatus.Any(status => status.Status == X509ChainStatusFlags.PartialChain);
-                bool selfSigned = validateSelfSigned && DetectSelfSigned(cert, chain);
-                var x509chain = validateSelfSigned ? new X509CertificateChain(chain) : null;
+                bool isChainComplete = !chain.ChainStatus.Any(status => status.Status == X509ChainStatusFlags.PartialChain);
+                bool selfSigned = isChainComplete && DetectSelfSigned(cert, chain);
+                var x509chain = isChainComplete ? new X509CertificateChain(chain) : null;
 
                 CertificateParameters parameters = null;
                 CERTENROLLLib.CObjectId obj = new CObjectId();
@@ -200,10 +200,10 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 }
                 else
                 {
-                    // For a self-signed certificate the UntrustedRoot entry is dropped, so info
+                    // For a self-signed certificate the UntrustedRoot entry is dropped, so warnings
                     // can end up empty.
-                    var info = FilterChainStatus(chain.ChainStatus, selfSigned);
-                    return new Certificate(path, commonName, selfSigned, false, null, info, cert.HasPrivateKey, password, password != null, certMessage, parameters, x509chain);
+                    var warnings = FilterChainStatus(chain.ChainStatus, selfSigned);
+                    return new Certificate(path, commonName, selfSigned, false, null, warnings, cert.HasPrivateKey, password, password != null, certMessage, parameters, x509chain);
                 }
             }
             catch (CryptographicException ex)
@@ -244,7 +244,7 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Tls
                 }
                 catch (COMException ex) when (ex.HResult == CRYPT_E_NOT_FOUND)
                 {
-                    // If CRYPT_E_NOT_FOUND, the id was not found, but the buffer didn't have to be large enough
+                    // If CRYPT_E_NOT_FOUND, the request has no subject alternative name extension
                 }
 
                 if (sanIndex > -1)
