@@ -570,13 +570,13 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
         #endregion Commands
 
-        public AuthenticationSettingsViewModel(IAuthenticationStore store, INetworkProperties networkProprties, IApiKeyStore apiKeys, IUserStore users, IConfigurationSummaryStore summaryStore, IApplicationNotifier notifier)
+        public AuthenticationSettingsViewModel(IAuthenticationStore store, INetworkProperties networkProperties, IApiKeyStore apiKeys, IUserStore users, IConfigurationSummaryStore summaryStore, IApplicationNotifier notifier)
         {
             _apiKeys = apiKeys;
             _store = store;
             _users = users;
             _summaryStore = summaryStore;
-            _networkProperties = networkProprties;
+            _networkProperties = networkProperties;
             _notifier = notifier;
 
             // _store must already be assigned here, because the filter reads the attribute

@@ -469,7 +469,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
             if (e.RequiresServerRestart)
             {
                 // Restart needs are combined across changes until the next load clears them. For
-                // example, Settings followed by Tls gives Settings | Tls.
+                // example, Settings followed by Certificates gives Settings | Certificates.
                 _storesNeedingRestart |= e.StoreTypes;
                 OnPropertyChanged(nameof(ShowCommitRequiresServerRestart));
             }
@@ -533,8 +533,8 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
 
         private void OnCommitIssueChanged(object sender, CommitIssueChangedEventArgs e)
         {
-            // Replaces the set of blocked stores instead of adding to it, so only the latest
-            // issue's stores block committing.
+            // e.StoreTypes holds the stores of every open issue, so it replaces the set of blocked
+            // stores instead of adding to it.
             _storesWithIssues = e.StoreTypes;
             _model.ConfigurationSummaryStore.State = ConfigurationSummaryState.HasErrors;
 
@@ -711,7 +711,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels
         private bool CanCommitModel(StoreTypes stores)
         {
             // Blocked when any requested store appears in _storesWithIssues. For example, with
-            // issues in Tls, committing All is blocked but committing Settings alone is not.
+            // issues in Certificates, committing All is blocked but committing Settings alone is not.
             return !IsCommitting && ((_storesWithIssues & stores) == StoreTypes.None);
         }
 

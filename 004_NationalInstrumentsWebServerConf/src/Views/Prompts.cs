@@ -63,9 +63,9 @@ namespace NationalInstruments.Web.ServerConfiguration.Views
                     ShowDialog(new SetupWizardWindow(m.Content.CreateSetupWizard(false)));
                     break;
                 case AuthenticationSettingsViewModelMessages.ShowReplaceApiKeyPrompt m:
-                    var keys = Ask($"This user has {m.ExistingCount} API key(s). Replace them (Yes) or add another key (No)?", MessageBoxButton.YesNoCancel);
-                    m.Execute(keys == MessageBoxResult.Yes ? ApiKeyReplacementMode.ReplaceExisting
-                        : keys == MessageBoxResult.No ? ApiKeyReplacementMode.AddAdditional : ApiKeyReplacementMode.NotSet);
+                    var answer = Ask($"This user has {m.ExistingCount} API key(s). Replace them (Yes) or add another key (No)?", MessageBoxButton.YesNoCancel);
+                    m.Execute(answer == MessageBoxResult.Yes ? ApiKeyReplacementMode.ReplaceExisting
+                        : answer == MessageBoxResult.No ? ApiKeyReplacementMode.AddAdditional : ApiKeyReplacementMode.NotSet);
                     break;
                 case RoleStoreMessages.ShowWindowsProviderDisabledPrompt m:
                     m.Execute(Ask("Windows authentication is disabled. Enable it?", MessageBoxButton.YesNo) == MessageBoxResult.Yes);

@@ -58,8 +58,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
                 _modelLookup[priv.Id] = priv;
             }
 
-            var uriBuilder = _configuration.TlsSettings.BuildServerUri();
-            _serverUri = uriBuilder.Uri;
+            _serverUri = _configuration.TlsSettings.BuildServerUri().Uri;
 
             // Must follow filling _privileges, since the state is derived from their roles. The
             // list opens expanded only when the access is mixed.
@@ -146,7 +145,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
 
         /// <summary>
         /// Changes global access restrictions to only include the 'Admins' role
-        /// for all selected privileges.
+        /// for all privileges of this application.
         /// </summary>
         private void DoSetAllToAdmins()
         {
@@ -163,7 +162,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
 
         /// <summary>
         /// Changes global access restrictions to only include the 'Everyone' role
-        /// for all selected privileges.
+        /// for all privileges of this application.
         /// </summary>
         private void DoSetAllToEveryone()
         {

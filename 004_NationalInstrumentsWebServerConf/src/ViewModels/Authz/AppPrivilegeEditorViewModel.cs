@@ -204,7 +204,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
                     modifiedRoles.Add(removed);
                 }
             }
-            //Otherwise, if we are a normal privilege and require users, just remove all builtin roles.
+            //Otherwise, if a normal (not built-in) role was granted, remove all built-in roles.
             else if (removeBuiltInRoles)
             {
                 for (var i = privilege.Roles.Count - 1; i >= 0; --i)
@@ -271,10 +271,10 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
                 // The sorted list reports key/value pairs, and the key is the role.
                 foreach (KeyValuePair<IRoleViewModel, IRoleViewModel> kvp in e.NewItems)
                 {
-                    var newRole = new PrincipalViewModel(kvp.Key);
-                    newRole.PropertyChanged += RolePropertyChanged;
+                    var newPrincipal = new PrincipalViewModel(kvp.Key);
+                    newPrincipal.PropertyChanged += RolePropertyChanged;
 
-                    _roles.Add(kvp.Key, newRole);
+                    _roles.Add(kvp.Key, newPrincipal);
                 }
             }
             if (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Replace)

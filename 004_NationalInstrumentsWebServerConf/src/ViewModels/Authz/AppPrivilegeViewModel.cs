@@ -122,7 +122,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz
 
         private void AddAdminsIfNeeded()
         {
-            //If there are no selected builtin roles, force admins to have this privilege.
+            //If the privilege has no roles at all, force admins to have this privilege.
             if (_roles.Count == 0)
             {
                 var adminRole = _roleStore.AdminsRole;

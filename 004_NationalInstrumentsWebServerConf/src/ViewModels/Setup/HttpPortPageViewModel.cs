@@ -11,7 +11,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
     public sealed class HttpPortPageViewModel : ServerPortPageViewModel
     {
         public HttpPortPageViewModel(ITlsSettingsViewModel data)
-            : base(data, data.HttpPort, 80, "HTTP")
+            : base(data, data.HttpPort, TlsSettingsViewModel.DefaultHttpPort, "HTTP")
         {
             // The page subscribes to the shared settings object and never unsubscribes, so its
             // lifetime is tied to that object.

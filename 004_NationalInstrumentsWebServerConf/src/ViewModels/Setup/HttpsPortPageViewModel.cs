@@ -11,7 +11,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
     public sealed class HttpsPortPageViewModel : ServerPortPageViewModel
     {
         public HttpsPortPageViewModel(ITlsSettingsViewModel data)
-            : base(data, data.HttpsPort, 443, "HTTPS")
+            : base(data, data.HttpsPort, TlsSettingsViewModel.DefaultHttpsPort, "HTTPS")
         {
             // The page subscribes to the shared settings object and never unsubscribes, so its
             // lifetime is tied to that object.

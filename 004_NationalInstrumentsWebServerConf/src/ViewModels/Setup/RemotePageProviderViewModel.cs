@@ -104,7 +104,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
 
             // A null owner makes the CORS line unlinked when the CORS page is not shown.
             CorsPageViewModel cors = _corsPage.IsEnabled ? _corsPage : null;
-            string corsMode = _data.CorsMode == CorsMode.Disable
+            string corsText = _data.CorsMode == CorsMode.Disable
                 ? Resources.RemotePageSummaryCorsDisabled
                 : Resources.RemotePageSummaryCorsEnabled;
 
@@ -119,7 +119,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
                     _summary.Add(new SummaryEntry(
                         string.Format(isInsecure
                             ? Resources.RemotePageSummaryInsecurePublic_Cors
-                            : Resources.RemotePageSummaryPublic_Cors, corsMode),
+                            : Resources.RemotePageSummaryPublic_Cors, corsText),
                         cors));
                 }
                 else
@@ -127,14 +127,14 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
                     _summary.Add(new SummaryEntry(
                         string.Format(isInsecure
                             ? Resources.RemotePageSummaryInsecureRemote_Cors
-                            : Resources.RemotePageSummaryRemote_Cors, corsMode),
+                            : Resources.RemotePageSummaryRemote_Cors, corsText),
                         cors));
                 }
             }
             else
             {
                 _summary.Add(new SummaryEntry(
-                    string.Format(Resources.RemotePageSummaryLocal_Cors, corsMode),
+                    string.Format(Resources.RemotePageSummaryLocal_Cors, corsText),
                     cors));
             }
 

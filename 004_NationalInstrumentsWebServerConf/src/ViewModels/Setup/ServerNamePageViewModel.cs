@@ -16,12 +16,12 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
     /// </summary>
     public sealed class ServerNamePageViewModel : PageViewModel, INotifyDataErrorInfo
     {
+        private readonly IRemoteSettingsViewModel _data;
+        private readonly ITlsSettingsViewModel _tls;
         /// <summary>
         /// Non-null once the user types a host name. Null means the first recommended host is used
         /// as the default.
         /// </summary>
-        private readonly IRemoteSettingsViewModel _data;
-        private readonly ITlsSettingsViewModel _tls;
         private string _customName;
         private bool _haveNameError;
         private IReadOnlyList<string> _recommendedServerHosts;

@@ -87,8 +87,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
             }
             else
             {
-                const TlsMode disabled = TlsMode.Disabled;
-                if (configuration.TlsSettings.Mode == disabled)
+                if (configuration.TlsSettings.Mode == TlsMode.Disabled)
                 {
                     var preset = configuration.RemoteSettings.AreRemoteConnectionsAllowed
                         ? PresetType.InsecureRemote
@@ -347,8 +346,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
 
         private void DoViewErrorDetails(AggregateException ex)
         {
-            var vm = new AggregateExceptionErrorsViewModel(ex);
-            MainViewModelMessages.ShowConfigurationErrors.Send(vm);
+            MainViewModelMessages.ShowConfigurationErrors.Send(new AggregateExceptionErrorsViewModel(ex));
         }
 
         /// <summary>

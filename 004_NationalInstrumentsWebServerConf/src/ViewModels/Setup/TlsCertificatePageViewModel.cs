@@ -273,7 +273,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Setup
             {
                 // Clears one flag. For example, All minus Addresses leaves Hostnames and
                 // Localhost.
-                _includedNames = (DetectedNameTypes)((int)_includedNames & ~((int)flag));
+                _includedNames &= ~flag;
             }
 
             CanMoveNext = true;

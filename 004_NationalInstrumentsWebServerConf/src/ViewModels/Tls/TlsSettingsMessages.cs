@@ -15,8 +15,8 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
         public static readonly Object Token = new Object();
 
         /// <summary>
-        ///     A message that is sent when the view model wants to prompt for the password
-        ///     of the certificate being removed.
+        ///     A message that is sent when the view model wants to ask what to do with the
+        ///     certificate being replaced or removed: keep, delete or export it.
         /// </summary>
         public sealed class ShowCertificateRemovalPrompt : MessageWithCallback
         {

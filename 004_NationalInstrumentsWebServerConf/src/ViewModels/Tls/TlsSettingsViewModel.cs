@@ -734,7 +734,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
             _detectedServerNames = DefaultAltNames().AsReadOnly();
 
             CsrNames = new GrowableObservableCollection();
-            _selfSignedLength = 2048;
+            _selfSignedLength = CertificateParameters.DefaultBits;
             _includeHostInSelfSigned = true;
             _trustSelfSigned = true;
             SelfSignedNames = new GrowableObservableCollection(_detectedServerNames.Select(n => n.Value));
@@ -1323,12 +1323,12 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
                     }
                 }
 
-                Certificate installingCert;
+                Certificate installedCert;
                 while (true)
                 {
                     try
                     {
-                        installingCert = await _certManager.InstallExistingCertificateAsync(
+                        installedCert = await _certManager.InstallExistingCertificateAsync(
                             _installingCert,
                             _installingKey,
                             password);
@@ -1372,7 +1372,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
                 // Trust on the outgoing certificate is undone before _cert is replaced, since
                 // UntrustReplacedCertificate works on _cert.
                 UntrustReplacedCertificate();
-                LoadCertificate(installingCert);
+                LoadCertificate(installedCert);
                 UpdateServerName();
                 if (!preserveFields)
                 {
@@ -1703,7 +1703,7 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
 
                 if (!preserveFields)
                 {
-                    SelfSignedKeyLength = 2048;
+                    SelfSignedKeyLength = CertificateParameters.DefaultBits;
 
                     DoResetSelfSignedNames(DetectedNameTypes.All);
                 }
@@ -1733,10 +1733,10 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Tls
                     continue;
                 }
 
-                var temp = name.Trim();
-                if (found.Add(temp))
+                var trimmed = name.Trim();
+                if (found.Add(trimmed))
                 {
-                    dest.Add(ParseSubjectAltName(temp));
+                    dest.Add(ParseSubjectAltName(trimmed));
                 }
             }
         }

@@ -21,12 +21,12 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
 			_notifier = notifier;
 			// MappingArg is stored as "name=value" and is split at the first '='. For example
 			// "dept=eng=x" gives name "dept" and value "eng=x".
-			var tokens = mapping.MappingArg;
-			var index = tokens.IndexOf('=');
+			var arg = mapping.MappingArg;
+			var index = arg.IndexOf('=');
 
 			if (index < 0)
 			{
-				_name = tokens;
+				_name = arg;
 				_value = string.Empty;
 				// An arg with no '=' becomes the name with an empty value, and it is rewritten as
 				// "name=" in the model. That rewrite also reports a model change.
@@ -34,8 +34,8 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
 			}
 			else
 			{
-				_name = tokens.Substring(0, index);
-				_value = tokens.Substring(index + 1);
+				_name = arg.Substring(0, index);
+				_value = arg.Substring(index + 1);
 			}
 
 			_authn = authn;

@@ -66,8 +66,8 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
 					else if (!IsValid && _emptyArgIssue == null)
 					{
 						// LdapUser gets the user issue, and every other type gets the group issue.
-						var issuetype = MappingType == MappingType.LdapUser ? CommitIssue.MustProvideLdapUserMapping : CommitIssue.MustProvideLdapGroupMapping;
-						_emptyArgIssue = _notifier?.CreateCommitIssue(issuetype, StoreTypes.Roles);
+						var issueType = MappingType == MappingType.LdapUser ? CommitIssue.MustProvideLdapUserMapping : CommitIssue.MustProvideLdapGroupMapping;
+						_emptyArgIssue = _notifier?.CreateCommitIssue(issueType, StoreTypes.Roles);
 					}
 				}
 			}

@@ -188,8 +188,8 @@ namespace NationalInstruments.Web.ServerConfiguration.ViewModels.Authz.Mappings
                         // An object that can no longer be found has no type of its own, so the
                         // stored mapping type decides whether it is described as a user or as a
                         // group.
-                        bool userType = MappingType == MappingType.WindowsUser;
-                        return userType
+                        bool isUser = MappingType == MappingType.WindowsUser;
+                        return isUser
                             ? Resources.WindowsMappingUnlinkedFromUser
                             : Resources.WindowsMappingUnlinkedFromGroup;
                 }
