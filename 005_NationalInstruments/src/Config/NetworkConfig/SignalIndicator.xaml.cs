@@ -21,48 +21,48 @@ namespace NationalInstruments.Config.NetworkConfig
 		{
 			SignalIndicator signalIndicator = (SignalIndicator)source;
 			int inputSignalLevel = (int)e.NewValue;
-			Style style = signalIndicator.Resources["InactiveBarStyle"] as Style;
-			Style style2 = signalIndicator.Resources["ActiveBarStyle"] as Style;
+			Style inactiveBarStyle = signalIndicator.Resources["InactiveBarStyle"] as Style;
+			Style activeBarStyle = signalIndicator.Resources["ActiveBarStyle"] as Style;
 			// Bar n lights when the value exceeds 20*(n-1). For example, 50 lights bars 1–3, 0 or
 			// less lights none, and anything over 80 lights all five.
 			if (inputSignalLevel <= 0)
 			{
-				signalIndicator.Bar1.Style = style;
+				signalIndicator.Bar1.Style = inactiveBarStyle;
 			}
 			else
 			{
-				signalIndicator.Bar1.Style = style2;
+				signalIndicator.Bar1.Style = activeBarStyle;
 			}
 			if (inputSignalLevel <= 20)
 			{
-				signalIndicator.Bar2.Style = style;
+				signalIndicator.Bar2.Style = inactiveBarStyle;
 			}
 			else
 			{
-				signalIndicator.Bar2.Style = style2;
+				signalIndicator.Bar2.Style = activeBarStyle;
 			}
 			if (inputSignalLevel <= 40)
 			{
-				signalIndicator.Bar3.Style = style;
+				signalIndicator.Bar3.Style = inactiveBarStyle;
 			}
 			else
 			{
-				signalIndicator.Bar3.Style = style2;
+				signalIndicator.Bar3.Style = activeBarStyle;
 			}
 			if (inputSignalLevel <= 60)
 			{
-				signalIndicator.Bar4.Style = style;
+				signalIndicator.Bar4.Style = inactiveBarStyle;
 			}
 			else
 			{
-				signalIndicator.Bar4.Style = style2;
+				signalIndicator.Bar4.Style = activeBarStyle;
 			}
 			if (inputSignalLevel <= 80)
 			{
-				signalIndicator.Bar5.Style = style;
+				signalIndicator.Bar5.Style = inactiveBarStyle;
 				return;
 			}
-			signalIndicator.Bar5.Style = style2;
+			signalIndicator.Bar5.Style = activeBarStyle;
 		}
 
 		public SignalIndicator()

@@ -728,10 +728,10 @@ namespace NationalInstruments.Config.NetworkConfig
             }
             else if (e.OriginalSource is PasswordBox)
             {
-                var textBox = (PasswordBox)e.OriginalSource;
-                if (textBox.IsEnabled)
+                var passwordBox = (PasswordBox)e.OriginalSource;
+                if (passwordBox.IsEnabled)
                 {
-                    textBox.PasswordChanged += this.PasswordBoxProperty_PasswordChanged;
+                    passwordBox.PasswordChanged += this.PasswordBoxProperty_PasswordChanged;
                 }
             }
         }

@@ -71,11 +71,11 @@ namespace NationalInstruments.Config.NetworkConfig.Certificates
 
     private void RemoveLinkButton_Click(object sender, RoutedEventArgs e)
     {
-      // Relies on the clicked element being a Button whose Tag holds the certificate label; any
+      // Relies on the clicked element being a Button whose Tag holds the certificate ID; any
       // other source yields null here.
       var button = e.OriginalSource as Button;
-      var certLabel = button.Tag as string;
-      CertificateModel.Remove(certLabel);
+      var certificateId = button.Tag as string;
+      CertificateModel.Remove(certificateId);
     }
 
     private void UploadModel_UploadSucceeded(object sender, EventArgs e)

@@ -35,15 +35,15 @@ namespace NationalInstruments.Config.NetworkConfig.Models
                 object value = base.Value;
                 if (value != null)
                 {
-                    uint flagValue = (uint)value;
+                    uint statusValue = (uint)value;
                     // Raw status 1 while the connected adapter is in TCP/IP access-point mode is
                     // remapped to 101 so a separate choice caption describes access-point mode.
-                    if ((flagValue == 1u) && (_owner.WlanNetworks.ConnectedNetworkAdapterMode == AdapterMode.TcpIpAccessPoint))
-                        flagValue = 101u;
+                    if ((statusValue == (uint)WlanConnectionStatus.Connected) && (_owner.WlanNetworks.ConnectedNetworkAdapterMode == AdapterMode.TcpIpAccessPoint))
+                        statusValue = 101u;
 
                     // ChoiceOptions must be assigned before Value is read, or this throws a
                     // NullReferenceException.
-                    ChoiceOption option = ChoiceOptions.FindOptionForValue(flagValue);
+                    ChoiceOption option = ChoiceOptions.FindOptionForValue(statusValue);
                     if (option != null)
                     {
                         // Captions holding "{0}" are filled with the connected network's SSID,
