@@ -617,7 +617,7 @@ namespace NationalInstruments.Config.TimeConfig
         }
 
         /// <summary>
-        /// SE 509702 workaround.  Try to prevent the calendar from locking the mouse - use
+        /// Workaround: try to prevent the calendar from locking the mouse - use
         /// ReleaseMouseCapture() if we see it get locked.
         /// </summary>
         private void Calendar_GotMouseCapture(object sender, MouseEventArgs e)

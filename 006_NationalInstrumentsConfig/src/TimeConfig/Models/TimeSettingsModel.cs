@@ -260,7 +260,7 @@ namespace NationalInstruments.Config.TimeConfig.Models
 
 		private void GetTimeAttributesCallback()
 		{
-			bool succeed = false;
+			bool dateTimeSucceeded = false;
 
 			try
 			{
@@ -269,7 +269,7 @@ namespace NationalInstruments.Config.TimeConfig.Models
 				// The offset is in seconds and is added to the stored value to get the displayed
 				// local date and time. An offset of 3600 gives one hour, so a stored 10:00:00
 				// shows as 11:00:00.
-				_offsetTS = new TimeSpan((long)currentTimeOffset * TimeSpan.TicksPerSecond);
+				_offsetTS = new TimeSpan(currentTimeOffset * TimeSpan.TicksPerSecond);
 				_currentDate += _offsetTS;
 				OnPropertyChanged("CurrentDate");
 
@@ -277,7 +277,7 @@ namespace NationalInstruments.Config.TimeConfig.Models
 				_timeDelta = _currentDate - DateTime.Now;
 
 				IsDateTimeSupported = true;
-				succeed = true;
+				dateTimeSucceeded = true;
 			}
 			catch (SysApiException ex)
 			{
@@ -298,7 +298,7 @@ namespace NationalInstruments.Config.TimeConfig.Models
 
 			IsDirty = false;
 			// Result 0 is reported even when only the time zone could be read.
-			GetTimeSettingsComplete(succeed, true, 0);
+			GetTimeSettingsComplete(dateTimeSucceeded, true, 0);
 		}
 
 		private void GetTimeSettingsComplete(bool dateTimeSucceeded, bool searchSucceeded, int resultCode)
@@ -476,14 +476,14 @@ namespace NationalInstruments.Config.TimeConfig.Models
 
 		internal void OnPermissionsChanged()
 		{
-			bool readCondition = false;
+			bool canRead = false;
 			// These are reset first, so a failed permission query leaves read unknown and write
 			// false.
 			_canRead = null;
 			_canWrite = false;
-			if (_uiItem.TryGetPermissions(out readCondition, out _canWrite))
+			if (_uiItem.TryGetPermissions(out canRead, out _canWrite))
 			{
-				_canRead = readCondition;
+				_canRead = canRead;
 			}
 		}
 		#endregion
