@@ -204,9 +204,9 @@ namespace RTSSV_Main_Control
                     string numExpsToComplete_str = string.Empty;
                     // For "start 5" the limit is "5". For a bare "start" or an argument that is
                     // not a number, the limit is an empty string.
-                    if( commands.Count() > 1 && int.TryParse( commands[1], out int y ) )
+                    if( commands.Count() > 1 && int.TryParse( commands[1], out int numExpsToComplete ) )
                     {
-                        numExpsToComplete_str = y.ToString( "d" );
+                        numExpsToComplete_str = numExpsToComplete.ToString( "d" );
                         RTSSV_Main_Control.Globals.WriteStatus( "START " + numExpsToComplete_str + " Command Recived From Serial Port" );
                     }
                     else
@@ -214,7 +214,7 @@ namespace RTSSV_Main_Control
                         RTSSV_Main_Control.Globals.WriteStatus( "START Command Recived From Serial Port" );
                     }
                     // Start running experiments
-                    InvokeOnMainWindow((Action)(()=> {
+                    InvokeOnMainWindow(()=> {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         // The counter is reset and the next experiment is set to now, so the first
                         // run starts straight away.
@@ -232,26 +232,26 @@ namespace RTSSV_Main_Control
                         // does not stop it. Stop below uses the opposite check.
                         if( mw.ProgramPaused )
                             mw.StartStopProgramButton_Click( null, null );
-                    }));
+                    });
                 }
                 else if (command.Contains( "stop" ))
                 {
                     RTSSV_Main_Control.Globals.WriteStatus( "STOP Command Recived From Serial Port" );
                     // Stop running experiments
-                    InvokeOnMainWindow((Action)(()=> {
+                    InvokeOnMainWindow(()=> {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         if( !mw.ProgramPaused )
                             mw.StartStopProgramButton_Click( null, null );
-                    }));
+                    });
                 }
                 else if (command.Contains( "reset" ))
                 {
                     RTSSV_Main_Control.Globals.WriteStatus( "RESET Command Recived From Serial Port" );
                     // Reset the instrumentation
-                    InvokeOnMainWindow((Action)(() => {
+                    InvokeOnMainWindow(() => {
                         RTSSV_Main_Control.MainWindow mw = (MainWindow)Application.Current.MainWindow;
                         mw.HardReset();
-                    }));
+                    });
                 }
                 else if (command.Contains( "reboot" ))
                 {
