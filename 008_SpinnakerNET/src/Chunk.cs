@@ -15,7 +15,7 @@ namespace SpinnakerNET
             // The null check and the reset afterwards make a second Dispose do nothing.
             if (m_nativeBoundingBox != null)
             {
-                Module1.delete((void*)m_nativeBoundingBox, 36UL);
+                Module1.delete(m_nativeBoundingBox, 36UL);
                 m_nativeBoundingBox = null;
             }
         }
@@ -73,7 +73,7 @@ namespace SpinnakerNET
                 // Runs the native cleanup on the object before its 8-byte block is freed; the
                 // order must stay the same.
                 Module1.amj(p);
-                Module1.delete((void*)p, 8UL);
+                Module1.delete(p, 8UL);
                 m_nativeResult = null;
             }
         }
@@ -100,7 +100,7 @@ namespace SpinnakerNET
             }
             catch
             {
-                Module1.delete((void*)p, 8UL);
+                Module1.delete(p, 8UL);
 
                 // Rethrows so the caller still sees the failure after the block is freed.
                 throw;

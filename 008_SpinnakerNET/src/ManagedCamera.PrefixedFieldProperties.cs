@@ -2531,10 +2531,6 @@ namespace SpinnakerNET
             }
         }
 
-        /// <summary>
-        /// Unlike the other events, the overflow event has only an event node and a Timestamp node.
-        /// There is no FrameID node for it.
-        /// </summary>
         public virtual SpinnakerNET.GenApi.Integer EventStream0TransferOverflow
         {
             get

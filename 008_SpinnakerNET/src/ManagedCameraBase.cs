@@ -20,10 +20,9 @@ namespace SpinnakerNET
             // second call does nothing.
             if (m_ppUserNonContiguousBuffer != null)
             {
-                IntPtr ppUserNonContiguousBufferptr = new IntPtr(m_ppUserNonContiguousBuffer);
                 // The buffer must come from Marshal.AllocHGlobal, because FreeHGlobal releases
                 // only memory from that allocator.
-                Marshal.FreeHGlobal(ppUserNonContiguousBufferptr);
+                Marshal.FreeHGlobal(new IntPtr(m_ppUserNonContiguousBuffer));
                 m_ppUserNonContiguousBuffer = null;
             }
         }
@@ -85,11 +84,11 @@ namespace SpinnakerNET
         /// </summary>
         public virtual ManagedTransportLayerStream TLStream { get { return m_genTLDataStreamInfoList[0]; } }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             // The buffer is freed only on explicit disposal; with no finalizer, the false path
             // does nothing.
-            if (A_0)
+            if (disposing)
             {
                 DisposeUserNonContiguousBuffer();
             }

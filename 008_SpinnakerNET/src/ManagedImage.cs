@@ -82,10 +82,10 @@ namespace SpinnakerNET
         /// handler in this method.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True comes from Dispose(); false is the finalizer path.
-            if (A_0)
+            if (disposing)
             {
                 Dispose_Safe();
             }

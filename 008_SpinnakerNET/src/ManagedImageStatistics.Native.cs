@@ -38,7 +38,7 @@ namespace SpinnakerNET
         /// <summary>
         /// Releases the native statistics, once.
         /// </summary>
-        private unsafe void azq()
+        private unsafe void ReleaseNativeStatistics()
         {
             if (m_pImageStats != null)
             {

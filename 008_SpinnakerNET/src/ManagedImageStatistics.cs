@@ -43,7 +43,7 @@ namespace SpinnakerNET
             // Dispose.
             if (disposing)
             {
-                azq();
+                ReleaseNativeStatistics();
             }
         }
         public void Dispose()

@@ -7,7 +7,7 @@ namespace SpinnakerNET
 {
     public abstract partial class ManagedInterfaceEventHandler : ManagedEventHandler, IDisposable
     {
-        private void _tableDownHelper()
+        private void _tearDownHelper()
         {
             _ManagedInterfaceEventHandlerDestructor();
         }
@@ -19,7 +19,7 @@ namespace SpinnakerNET
             // Both branches run the same native destructor; only the explicit path goes through
             // the helper.
             if (disposing)
-                _tableDownHelper();
+                _tearDownHelper();
             else
             {
                 _ManagedInterfaceEventHandlerDestructor();

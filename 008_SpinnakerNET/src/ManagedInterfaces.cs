@@ -35,7 +35,7 @@ namespace SpinnakerNET
         /// <summary>
         /// The default does nothing. Subclasses override it to receive the device event string.
         /// </summary>
-        protected virtual void OnDeviceEvent(string A_0)
+        protected virtual void OnDeviceEvent(string message)
         {
         }
 
@@ -44,9 +44,9 @@ namespace SpinnakerNET
         /// handler in this method.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Dispose_Safe();
             }
@@ -73,14 +73,14 @@ namespace SpinnakerNET
         /// <summary>
         /// The default does nothing. Subclasses override it to receive each image.
         /// </summary>
-        protected virtual void OnImageEvent(ManagedImage A_0)
+        protected virtual void OnImageEvent(ManagedImage image)
         {
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Dispose_Safe();
             }

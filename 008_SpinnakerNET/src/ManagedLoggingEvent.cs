@@ -107,7 +107,7 @@ namespace SpinnakerNET
             {
                 // The native message is read as a null-terminated 8-bit string and copied into a
                 // managed string.
-                return new string((sbyte*)m_pNativeEvent->GetDeviceEventMessage());
+                return new string(m_pNativeEvent->GetDeviceEventMessage());
             }
             return null;
         }

@@ -36,7 +36,7 @@ namespace SpinnakerNET
             string msg,
             string logger,
             ManagedLoggingLevel level,
-            ValueType timestmap,
+            ValueType timestamp,
             string threadName,
             StackTrace stackTrace,
             string domain,
@@ -49,7 +49,7 @@ namespace SpinnakerNET
             m_stackTrace = stackTrace;
             m_logger = logger;
             m_threadName = threadName;
-            m_timestamp = timestmap;
+            m_timestamp = timestamp;
             // Read from the environment when the event is built, so it names the user of the
             // constructing process, and later identity changes never alter this value.
             m_userName = System.Environment.UserName;

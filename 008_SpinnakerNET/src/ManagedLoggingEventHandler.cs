@@ -39,7 +39,7 @@ namespace SpinnakerNET
             if (m_nativeEvent != null)
             {
                 m_nativeEvent->Destroy();
-                GenApi.Helper.NativeMethods.delete((void*)m_nativeEvent, 48uL);
+                GenApi.Helper.NativeMethods.delete(m_nativeEvent, 48uL);
                 m_nativeEvent = null;
             }
         }

@@ -74,10 +74,8 @@ namespace SpinnakerNET
         //
         public virtual ManagedInterfaceList GetInterfaces()
         {
-            bool updateCams = true;
-
             // The parameterless overload always passes true, so the interface list is refreshed.
-            return GetInterfaces(updateCams);
+            return GetInterfaces(true);
         }
 
         //
@@ -192,8 +190,7 @@ namespace SpinnakerNET
         //
         public virtual ManagedLoggingLevel GetLoggingEventPriorityLevel()
         {
-            ManagedLogger logger = ManagedLogger.Instance;
-            return logger.GetLoggingCallbackPriority();
+            return ManagedLogger.Instance.GetLoggingCallbackPriority();
         }
 
         //

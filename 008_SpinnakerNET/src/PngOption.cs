@@ -99,8 +99,8 @@ namespace SpinnakerNET
 
         public JpegOption()
         {
-            // Progressive is false by default. A quality of 75 is the middle value used unless
-            // changed; a higher value gives larger files.
+            // Progressive is false by default. A quality of 75 is used unless changed; a higher
+            // value gives larger files.
             quality = 75;
         }
     }
@@ -721,7 +721,7 @@ namespace SpinnakerNET
             {
                 if (!constructed)
                 {
-                    GenApi.Helper.NativeMethods.delete((void*)native_loggingEvent, 48uL);
+                    GenApi.Helper.NativeMethods.delete(native_loggingEvent, 48uL);
                 }
             }
 

@@ -11,7 +11,7 @@ namespace SpinnakerNET
                 /// </summary>
                 unsafe internal static void ToNative( Jpg2Option mgd, Spinnaker.JPG2Option* pNative )
 		{
-		  pNative->quality = (uint)(mgd.quality);
+		  pNative->quality = mgd.quality;
 		}
 
                 unsafe internal static void ToNative( TiffOption mgd, Spinnaker.TIFFOption* pNative)
@@ -22,17 +22,17 @@ namespace SpinnakerNET
 
                 unsafe internal static void ToNative( PgmOption mgd, Spinnaker.PGMOption* pNative)
 		{
-		  pNative->binaryFile = (bool)(mgd.binaryFile);
+		  pNative->binaryFile = mgd.binaryFile;
 		}
 
                 unsafe internal static void ToNative( PpmOption mgd, Spinnaker.PPMOption* pNative)
 		{
-		  pNative->binaryFile = (bool)(mgd.binaryFile);
+		  pNative->binaryFile = mgd.binaryFile;
 		}
 
                 unsafe internal static void ToNative( BmpOption mgd, Spinnaker.BMPOption* pNative)
 		{
-		  pNative->indexedColor_8bit = (bool)(mgd.indexedColor_8bit);
+		  pNative->indexedColor_8bit = mgd.indexedColor_8bit;
 		}
 		
 		/// <summary>

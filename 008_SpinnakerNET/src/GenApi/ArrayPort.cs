@@ -18,12 +18,12 @@ namespace SpinnakerNET.GenApi
         {
             // The length is narrowed to int. Values above int.MaxValue wrap or overflow, so a
             // single transfer is limited to about 2 GB.
-            int num = (int)length;
+            int byteCount = (int)length;
             // A temporary buffer of exactly length bytes; the subclass Read must fill all of it,
             // otherwise zeros are copied out.
-            byte[] array = new byte[num];
+            byte[] array = new byte[byteCount];
             Read(address, array);
-            Marshal.Copy(array, 0, buffer, num);
+            Marshal.Copy(array, 0, buffer, byteCount);
         }
 
         //
@@ -31,11 +31,11 @@ namespace SpinnakerNET.GenApi
         //     Copies the given buffer to a temporary array and writes it.
         public sealed override void Write(IntPtr buffer, long address, long length)
         {
-            int num = (int)length;
-            byte[] array = new byte[num];
+            int byteCount = (int)length;
+            byte[] array = new byte[byteCount];
             // The native bytes are copied before the call, so the subclass sees a managed snapshot
             // and never the native memory.
-            Marshal.Copy(buffer, array, 0, num);
+            Marshal.Copy(buffer, array, 0, byteCount);
             Write(address, array);
         }
 

@@ -40,7 +40,7 @@ namespace SpinnakerNET.GenApi
         /// <summary>
         /// Releases an owned native adapter, once.
         /// </summary>
-        private protected unsafe void awr()
+        private protected unsafe void ReleaseNativeAdapter()
         {
             if (managed && chunkAdapterHandle != null)
             {

@@ -58,7 +58,7 @@ namespace SpinnakerNET.GenApi
         #region unsafe
         private void ReleaseOnDispose()
         {
-            awr();
+            ReleaseNativeAdapter();
         }
         #endregion unsafe
 
@@ -80,9 +80,9 @@ namespace SpinnakerNET.GenApi
                 throw new SpinnakerNET.Base.RuntimeException("Native chunk adapter not available");
             }
 
-            INodeMap list = attachedNodeMap;
+            INodeMap nodeMap = attachedNodeMap;
             // Assumes the attached map is a NodeMap; any other INodeMap makes the cast throw.
-            if (list != null && ((NodeMap)list).Disposed)
+            if (nodeMap != null && ((NodeMap)nodeMap).Disposed)
             {
                 throw new InvalidOperationException("Attached NodeMap has been disposed");
             }
@@ -96,11 +96,11 @@ namespace SpinnakerNET.GenApi
             // a finalizer.
             if (disposing)
             {
-                awr();
+                ReleaseNativeAdapter();
             }
             else
             {
-                awr();
+                ReleaseNativeAdapter();
             }
         }
 

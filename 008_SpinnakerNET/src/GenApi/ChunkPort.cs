@@ -42,7 +42,7 @@ namespace SpinnakerNET.GenApi
                 // The native object is destroyed before its 96-byte block is freed, and the
                 // pointer is cleared so a second call does nothing.
                 Module1.akr(p);
-                Module1.delete((void*)p, 96UL);
+                Module1.delete(p, 96UL);
 
                 chunkPortHandle = null;
             }

@@ -123,8 +123,7 @@ namespace SpinnakerNET.GenApi
         /// <returns>An EnumValue struct object.</returns>
         public static implicit operator EnumValue(long value)
         {
-            var ev = new EnumValue(value);
-            return ev;
+            return new EnumValue(value);
         }
 
         /// <summary>
@@ -134,8 +133,7 @@ namespace SpinnakerNET.GenApi
         /// <returns>An EnumValue struct object.</returns>
         public static implicit operator EnumValue(string value)
         {
-            var ev = new EnumValue(value);
-            return ev;
+            return new EnumValue(value);
         }
     }
 }

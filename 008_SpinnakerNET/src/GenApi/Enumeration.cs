@@ -37,8 +37,7 @@ namespace SpinnakerNET.GenApi
         public virtual void FromString(string value)
         {
         	// Builds a string-only EnumValue; Value's setter has to resolve the name to an entry.
-        	var v = new EnumValue(value);
-        	Value = v;
+        	Value = new EnumValue(value);
         }
 
         /// <summary>
@@ -49,9 +48,7 @@ namespace SpinnakerNET.GenApi
         {
             // Whether String can be read depends on what the Value getter fills in; if it leaves
             // the string unset this throws rather than returning null.
-            EnumValue v = Value;
-
-            return v.String;
+            return Value.String;
         }
 
         /// <summary>
@@ -61,9 +58,7 @@ namespace SpinnakerNET.GenApi
         /// <returns>Enumeration string value.</returns>
         public static implicit operator string(Enumeration obj)
         {
-			EnumValue v = obj.Value;
-
-			return v.String;
+			return obj.Value.String;
         }
 
         /// <summary>
@@ -75,9 +70,7 @@ namespace SpinnakerNET.GenApi
         {
 			// Throws InvalidOperationException if the EnumValue returned by Value has no integer
 			// part.
-			EnumValue v = obj.Value;
-
-			return v.Int;
+			return obj.Value.Int;
         }
 
         /// <summary>
@@ -88,8 +81,7 @@ namespace SpinnakerNET.GenApi
         public Enumeration op_Assign(long value)
         {
             // Integer-only value; the symbolic name is left unset.
-            var v = new EnumValue(value);
-            Value = v;
+            Value = new EnumValue(value);
             return this;
         }
 
@@ -100,8 +92,7 @@ namespace SpinnakerNET.GenApi
         /// <returns>Returns a pointer to this node.</returns>
         public Enumeration op_Assign(string value)
         {
-            var v = new EnumValue(value);
-            Value = v;
+            Value = new EnumValue(value);
             return this;
         }
 

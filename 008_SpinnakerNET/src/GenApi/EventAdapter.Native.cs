@@ -19,7 +19,7 @@ namespace SpinnakerNET.GenApi
         /// <summary>
         /// Releases an owned native adapter, once.
         /// </summary>
-        private protected unsafe void axm()
+        private protected unsafe void ReleaseNativeAdapter()
         {
             if (managed && eventAdapterHandle != null)
             {

@@ -3,9 +3,8 @@ using System;
 namespace SpinnakerNET.GenApi
 {
     /// <summary>
-    /// Class for accessing an event adapter. Event adapters are used in converting chunk data into
-    /// an Spinnaker Node map. Chunk data is the data added to a received image after its exposure. It includes frame
-    /// counter, exposure counter, etc. This is a base class and its children are GEV and IIDC specific.
+    /// Class for accessing an event adapter. Event adapters are used in delivering event messages into
+    /// an Spinnaker Node map. This is a base class and its children are GEV and IIDC specific.
     /// </summary>
     public abstract partial class EventAdapter : IDisposable
     {
@@ -17,9 +16,9 @@ namespace SpinnakerNET.GenApi
         private INodeMap attachedNodeMap;
 
         /// <summary>
-        /// Delivers a message to the event node map. Used to parse a map of chunks and store in the node map.
+        /// Delivers a message to the event node map. Used to parse an event message and store it in the node map.
         /// </summary>
-        /// <param name="message">Chunk message to parse and deliver.</param>
+        /// <param name="message">Event message to parse and deliver.</param>
         /// <param name="length">Number of bytes to parse.</param>
         public abstract void DeliverMessage(IntPtr message, int length);
 
@@ -38,7 +37,7 @@ namespace SpinnakerNET.GenApi
         #region unsafe
         private void ReleaseOnDispose()
         {
-            axm();
+            ReleaseNativeAdapter();
         }
         #endregion unsafe
 
@@ -58,8 +57,8 @@ namespace SpinnakerNET.GenApi
                 throw new SpinnakerNET.Base.RuntimeException("Native event adapter not available");
             }
 
-            INodeMap list = attachedNodeMap;
-            if (list != null && ((NodeMap)list).Disposed)
+            INodeMap nodeMap = attachedNodeMap;
+            if (nodeMap != null && ((NodeMap)nodeMap).Disposed)
             {
                 throw new InvalidOperationException("Attached node has been disposed");
             }
@@ -73,11 +72,11 @@ namespace SpinnakerNET.GenApi
             // finalizer.
             if (disposing)
             {
-                axm();
+                ReleaseNativeAdapter();
             }
             else
             {
-                axm();
+                ReleaseNativeAdapter();
             }
         }
 

@@ -41,7 +41,7 @@ namespace SpinnakerNET.GenApi
                 // The native object is destroyed before its 96-byte block is freed; clearing the
                 // pointer makes a repeat call do nothing.
                 Module1.alm(p);
-                Module1.delete((void*)p, 96UL);
+                Module1.delete(p, 96UL);
 
                 eventPortHandle = null;
             }

@@ -28,9 +28,9 @@ namespace SpinnakerNET.GenApi
             return CheckNative(buffer, length);
         }
 
-        private void axx()
+        private void ReleaseGevChunkAdapter()
         {
-            awr();
+            ReleaseNativeAdapter();
         }
     }
 }

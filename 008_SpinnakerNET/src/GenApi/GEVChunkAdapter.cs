@@ -10,7 +10,7 @@ namespace SpinnakerNET.GenApi
         #region unsafe
         private void ReleaseOnDispose()
         {
-            axx();
+            ReleaseGevChunkAdapter();
         }
         #endregion unsafe
 
@@ -24,7 +24,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    axx();
+                    ReleaseGevChunkAdapter();
                 }
                 finally
                 {
@@ -35,7 +35,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    axx();
+                    ReleaseGevChunkAdapter();
                 }
                 finally
                 {

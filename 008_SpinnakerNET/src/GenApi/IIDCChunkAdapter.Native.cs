@@ -28,9 +28,9 @@ namespace SpinnakerNET.GenApi
             return CheckNative(buffer, length);
         }
 
-        private void ayk()
+        private void ReleaseIidcChunkAdapter()
         {
-            awr();
+            ReleaseNativeAdapter();
         }
     }
 }

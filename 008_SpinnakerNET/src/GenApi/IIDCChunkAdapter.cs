@@ -10,7 +10,7 @@ namespace SpinnakerNET.GenApi
         #region unsafe
         private void ReleaseOnDispose()
         {
-            ayk();
+            ReleaseIidcChunkAdapter();
         }
         #endregion unsafe
 
@@ -24,7 +24,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    ayk();
+                    ReleaseIidcChunkAdapter();
                 }
                 finally
                 {
@@ -35,7 +35,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    ayk();
+                    ReleaseIidcChunkAdapter();
                 }
                 finally
                 {

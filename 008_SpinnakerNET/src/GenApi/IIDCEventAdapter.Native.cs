@@ -21,9 +21,9 @@ namespace SpinnakerNET.GenApi
             NativeError.GenApi(() => eventAdapterHandle->DeliverMessage(message, length));
         }
 
-        private void ayo()
+        private void ReleaseIidcEventAdapter()
         {
-            axm();
+            ReleaseNativeAdapter();
         }
     }
 }

@@ -1,16 +1,15 @@
 namespace SpinnakerNET.GenApi
 {
     /// <summary>
-    /// Class for accessing a IIDC event adapter. Event adapters are used in converting chunk data into
-    /// an Spinnaker Node map. Chunk data is the data added to a received image after its exposure. It includes frame
-    /// counter, exposure counter, etc.
+    /// Class for accessing a IIDC event adapter. Event adapters are used in delivering event messages into
+    /// an Spinnaker Node map.
     /// </summary>
     public partial class IIDCEventAdapter : EventAdapter
     {
         #region unsafe
         private void ReleaseOnDispose()
         {
-            ayo();
+            ReleaseIidcEventAdapter();
         }
         #endregion unsafe
 
@@ -24,7 +23,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    ayo();
+                    ReleaseIidcEventAdapter();
                 }
                 finally
                 {
@@ -35,7 +34,7 @@ namespace SpinnakerNET.GenApi
             {
                 try
                 {
-                    ayo();
+                    ReleaseIidcEventAdapter();
                 }
                 finally
                 {

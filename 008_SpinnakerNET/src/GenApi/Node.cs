@@ -226,8 +226,7 @@ namespace SpinnakerNET.GenApi
 
                 // Returns the address as is, with no copy or AddRef. Callers must not use it after
                 // Dispose.
-                void* ptr = (void*)nodeHandle;
-                return new IntPtr(ptr);
+                return new IntPtr(nodeHandle);
             }
         }
 

@@ -92,8 +92,7 @@ namespace SpinnakerNET.GenApi
             {
                 // Not guarded by CheckStatus, unlike most members, so it can be read after
                 // disposal.
-                void* ptr = (void*)nodeMapHandle;
-                return new IntPtr(ptr);
+                return new IntPtr(nodeMapHandle);
             }
         }
 

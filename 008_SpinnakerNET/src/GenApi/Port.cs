@@ -113,8 +113,7 @@ namespace SpinnakerNET.GenApi
         {
             // The handle is taken as given. Only null is rejected; a non-null pointer to the wrong
             // type cannot be detected here.
-            void* ptr = handle.ToPointer();
-            portHandle = (Spinnaker.GenApi.IPort*)ptr;
+            portHandle = (Spinnaker.GenApi.IPort*)handle.ToPointer();
             // The wrapper does not own a port created from an external handle, so __finalize will
             // not delete it.
             managed = false;
@@ -147,12 +146,11 @@ namespace SpinnakerNET.GenApi
             // to native code.
             if (managed)
             {
-                Spinnaker.GenApi.IPort* ptr = portHandle;
-                if (ptr != null)
+                if (portHandle != null)
                 {
                     // Releases a 24-byte native allocation; this size must match the size used
                     // when the port was created.
-                    Helper.NativeMethods.delete((void*)portHandle, 24uL);
+                    Helper.NativeMethods.delete(portHandle, 24uL);
                 }
             }
 
@@ -168,8 +166,7 @@ namespace SpinnakerNET.GenApi
             get
             {
                 // Returns null (IntPtr.Zero) after disposal, because __finalize clears the handle.
-                void* ptr = (void*)portHandle;
-                return new IntPtr(ptr);
+                return new IntPtr(portHandle);
             }
         }
 

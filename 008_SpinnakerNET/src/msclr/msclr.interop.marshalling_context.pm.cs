@@ -68,7 +68,7 @@ namespace msclr.interop
 		//
 		private unsafe void _clean_up()
 		{
-			NativeMethods.Free((void*)_ptr);
+			NativeMethods.Free(_ptr);
 		}
 
 		//-----------------------------------------------------
@@ -83,7 +83,7 @@ namespace msclr.interop
 				// path.
 				if (_ptr != null)
 				{
-					NativeMethods.Free((void*)_ptr);
+					NativeMethods.Free(_ptr);
 					_ptr = null;
 				}
 			}
@@ -115,11 +115,10 @@ namespace msclr.interop
 			// StringToHGlobalUni copies the string with a terminating null into unmanaged memory.
 			// For a null string it returns IntPtr.Zero, and the caller then receives a null
 			// pointer.
-			IntPtr ip = Marshal.StringToHGlobalUni (_from_object);
+			this._ip = Marshal.StringToHGlobalUni (_from_object);
 			// The caller's char* points into this buffer and stays valid only until Dispose frees
 			// it.
-			this._ip = ip;
-			*_to_object = (char*)(void*)_ip;
+			*_to_object = (char*)_ip;
 		}
 
 		//-----------------------------------------------------
