@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Web.ServerConfiguration.Models.Authz;
 using NationalInstruments.Web.ServerConfiguration.Properties;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -41,6 +42,19 @@ namespace Security.Tests.ServerConfiguration
             Assert.True(JToken.DeepEquals(JArray.Parse(
                 "[{type:'ldap-group',selector:{selectorKey:'group',selectorValue:'cn=admins,dc=test'},policy:'Super User'}," +
                 "{type:'ldap-attribute',selector:{selectorKey:'dn',selectorValue:'cn=admin,dc=test'},policy:'Super User'}]"), mappings), mappings.ToString());
+        }
+
+        [Fact]
+        public async Task MappingAdded_ToARoleWhoseOnlyMappingLineWasRejected_IsWritten()
+        {
+            var folder = new AuthzConfigFolder();
+            var file = folder.Write("conf/.htroles", "r:operators:ldap-attribute:bad", "d:operators:Operators");
+            var store = folder.RoleStore();
+            store.Load();
+
+            store.Roles["operators"].Mappings.Add(new Mapping(MappingType.LdapGroup, "cn=ops"));
+            await store.CommitAsync();
+            Assert.Contains("r:operators:ldap-group:cn=ops", File.ReadAllLines(file));
         }
 
         [Fact]

@@ -77,8 +77,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
         static readonly IReadOnlyDictionary<string, MappingType> ProviderMappingTypes = MappingProviders.ToDictionary(pair => pair.Value, pair => pair.Key);
 
         /// <summary>
-        /// Per-load scratch state: collected errors, role ids that had mapping lines, and where the
-        /// first description line sits.
+        /// Per-load scratch state: collected errors, role ids whose mappings the file's blocks write,
+        /// and where the first description line sits.
         /// </summary>
         private class ParsingState
         {
@@ -140,10 +140,6 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 return CommentLoadError(state, line,
                     Resources.UnknownRoleMappingTypeResolution, string.Format(Resources.RoleMappingEntryHasUnknownTypeWarning_ID_Type, id, provider));
             }
-
-            // The id is recorded before the CanHaveMappings check, so NewRoleBlock will not write
-            // it again as a new role even if this line is rejected.
-            state.AddMapping(id);
 
             Role role;
             if (_roles.TryGetValue(id, out role) && !role.CanHaveMappings)
@@ -221,9 +217,11 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
                 role.Mappings.Add(mapping);
                 // Only the role's first mapping gets a RoleMappingLines block, which writes every
                 // mapping of that role. Later lines for the same role return an empty block, so
-                // mappings are merged on rewrite.
+                // mappings are merged on rewrite. The id is recorded only with that block, so
+                // NewRoleBlock still writes a role whose lines were all rejected or empty.
                 if (role.Mappings.Count == 1)
                 {
+                    state.AddMapping(id);
                     block = new RoleMappingLines(role, _roles);
                 }
             }
@@ -589,8 +587,8 @@ namespace NationalInstruments.Web.ServerConfiguration.Models.Authz
             }
 
             /// <summary>
-            /// Writes mappings for roles that had no mapping line when the file was read, including
-            /// roles added after load.
+            /// Writes mappings for roles that had no accepted mapping line when the file was read,
+            /// including roles added after load.
             /// </summary>
             public IEnumerable<string> GetLines()
             {
