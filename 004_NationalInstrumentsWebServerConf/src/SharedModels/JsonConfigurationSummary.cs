@@ -30,13 +30,11 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
         // Copy constructor
         private JsonConfigurationSummary(JsonConfigurationSummary original)
         {
-            // This copy is shallow. The clone shares the same Server, Authentication, Https and
-            // Remote objects, so setting clone.Https.Port also changes the original's port. Only
-            // State and Uri are independent.
-            Authentication = original.Authentication;
-            Https = original.Https;
-            Remote = original.Remote;
-            Server = original.Server;
+            // The sub-models are copied too, so changing the clone leaves the original as it was.
+            Authentication = new AuthenticationModel { EnabledProviders = original.Authentication.EnabledProviders };
+            Https = new HttpsModel { IsEnabled = original.Https.IsEnabled, Port = original.Https.Port };
+            Remote = new RemoteModel { Status = original.Remote.Status, CorsMode = original.Remote.CorsMode };
+            Server = new ServerModel { IsEnabled = original.Server.IsEnabled };
             State = original.State;
             Uri = original.Uri;
         }
@@ -84,7 +82,6 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
         /// <returns>A copy of this instance.</returns>
         public JsonConfigurationSummary Clone()
         {
-            // Callers that need independent sub-models must not rely on this clone.
             return new JsonConfigurationSummary(this);
         }
 

@@ -25,7 +25,7 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
             {
                 // An unknown name or an unconvertible value becomes the enum member with value 0
                 // instead of failing the whole document.
-                return Enum.ToObject(objectType, 0);
+                return Enum.ToObject(Nullable.GetUnderlyingType(objectType) ?? objectType, 0);
             }
         }
     }

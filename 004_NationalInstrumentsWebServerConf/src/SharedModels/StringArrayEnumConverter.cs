@@ -59,7 +59,7 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
                 aggregateBit |= Convert.ToUInt64(tokenValue, CultureInfo.InvariantCulture);
             }
 
-            return Enum.ToObject(objectType, aggregateBit);
+            return Enum.ToObject(Nullable.GetUnderlyingType(objectType) ?? objectType, aggregateBit);
         }
 
         /// <inheritdoc />
@@ -82,9 +82,10 @@ namespace NationalInstruments.Web.ServerConfiguration.SharedModels
             // Otherwise, wrap the underlying base WriteJson normally writes out a string, and then parse that string.
             var valueWriter = new JTokenWriter();
             // The base writes the flags as one comma-separated string, for example "A, B", which
-            // is split and trimmed into ["A", "B"].
+            // is split and trimmed into ["A", "B"]. Bits without a name make the base write a
+            // number, which is kept as one string, for example ["9"], and reads back the same.
             base.WriteJson(valueWriter, value, serializer);
-            string flagsString = (valueWriter.Token as JValue)?.Value as string;
+            string flagsString = Convert.ToString((valueWriter.Token as JValue)?.Value, CultureInfo.InvariantCulture);
             writer.WriteStartArray();
             foreach (string x in flagsString.Split(','))
             {

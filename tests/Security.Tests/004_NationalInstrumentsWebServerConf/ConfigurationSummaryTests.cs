@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Web.ServerConfiguration.Models;
 using NationalInstruments.Web.ServerConfiguration.Properties;
 using NationalInstruments.Web.ServerConfiguration.SharedModels;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -46,6 +47,35 @@ namespace Security.Tests.ServerConfiguration
 
             await again.CommitDefaultsAsync();
             Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void Clone_HasItsOwnSubModels()
+        {
+            var original = new JsonConfigurationSummary();
+            original.Https.Port = 443;
+            var clone = original.Clone();
+            clone.Https.Port = 8443;
+            clone.Server.IsEnabled = true;
+            Assert.Equal(443, original.Https.Port);
+            Assert.False(original.Server.IsEnabled);
+        }
+
+        private sealed class NullableProviders
+        {
+            [JsonConverter(typeof(StringArrayEnumConverter))]
+            public ConfigurationSummaryEnabledProviders? Providers { get; set; }
+        }
+
+        [Fact]
+        public void ProvidersArray_ReadsIntoANullableFlags_AndUnnamedBitsWriteAndReadBack()
+        {
+            var read = JsonConvert.DeserializeObject<NullableProviders>("{ \"Providers\": [\"File\", \"Bogus\", \"Ldap\"] }");
+            Assert.Equal(ConfigurationSummaryEnabledProviders.File | ConfigurationSummaryEnabledProviders.Ldap, read.Providers);
+
+            var unnamed = new NullableProviders { Providers = ConfigurationSummaryEnabledProviders.File | (ConfigurationSummaryEnabledProviders)16 };
+            var json = JsonConvert.SerializeObject(unnamed);
+            Assert.Equal(unnamed.Providers, JsonConvert.DeserializeObject<NullableProviders>(json).Providers);
         }
 
         [Fact]
