@@ -8,14 +8,14 @@ namespace SpinnakerNET
     unsafe public abstract partial class ManagedLoggingEvent : IDisposable
     {
         internal LoggingEventRedirector* m_nativeEvent;
+        // Held for the event's life: native code calls back through it.
+        private OnLoggingEventDelegate m_dlgCallback;
 
         unsafe public ManagedLoggingEvent()
         {
             LoggingEventRedirector* pRedirector = null;
-            // The delegate is created before the native redirector so it exists when handed over;
-            // it is held only through the native side, so nothing here keeps it alive against
-            // garbage collection.
-            OnLoggingEventDelegate dlgCallback = new OnLoggingEventDelegate(CallOnLoggingEvent);
+            // The delegate is created before the native redirector so it exists when handed over.
+            m_dlgCallback = new OnLoggingEventDelegate(CallOnLoggingEvent);
             pRedirector = LoggingEventRedirector.New();
             // If allocation of the redirector fails, the event is left with a null native pointer
             // instead of throwing, and later calls must tolerate that.
@@ -23,7 +23,7 @@ namespace SpinnakerNET
             {
                 // The pointer stored is the one returned by myself, not the freshly allocated
                 // redirector, so later cleanup acts on the returned object.
-                m_nativeEvent = pRedirector->myself(dlgCallback, true);
+                m_nativeEvent = pRedirector->myself(m_dlgCallback, true);
             }
             else
             {

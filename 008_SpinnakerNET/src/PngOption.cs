@@ -685,11 +685,13 @@ namespace SpinnakerNET
     public abstract partial class ManagedLoggingEventHandler : IDisposable
     {
         internal unsafe LoggingEventRedirector* m_nativeEvent;
+        // Held for the handler's life: native code calls back through it.
+        private OnLoggingEventDelegate m_callOnLoggingEventDelegate;
 
         public unsafe ManagedLoggingEventHandler()
         {
             LoggingEventRedirector* nativeEvent;
-            OnLoggingEventDelegate callOnLoggingEventDelegate =
+            m_callOnLoggingEventDelegate =
                 new OnLoggingEventDelegate(CallOnLoggingEvent);
 
             // Raw 48-byte native allocation; the constructor call below places the redirector into
@@ -707,7 +709,7 @@ namespace SpinnakerNET
                     // The delegate is passed into native code. Native code calls back through it,
                     // so it must stay alive as long as the redirector does.
                     nativeEvent = GenApi.Helper.NativeMethods.LoggingEventRedirector_new_with_OnLoggingEvent(
-                        native_loggingEvent, callOnLoggingEventDelegate, 1);
+                        native_loggingEvent, m_callOnLoggingEventDelegate, 1);
                 }
                 else
                 {
